@@ -10,6 +10,7 @@ namespace NORRONEX.Solvitra
         public const double ZERO = 1.0e-20;
         public const double ZEROITER = 1.0e-10;
         public const double INFINITY = double.PositiveInfinity;
+        public const int DEFAULT_STIFFNESS_MATRIX_ORDER = 6;
 
         public static class Separators
         {

@@ -280,7 +280,7 @@ namespace controls
         private ListBox lbInkluze;
         private Button btnRemove;
         private Button btnAdd;
-        private ucMaterial ucMaterial1;
+        private ucMaterial_aniso ucMaterial1;
         private ucInclusion ucInclusion1;
         private TextBox tbxProjectName;
         private GroupBox gbResult;
@@ -301,7 +301,7 @@ namespace controls
         public ucHomoElasticity()
         {
             InitializeComponent();
-            ucMaterial1.MaterialConstituent = _matrix;
+            ucMaterial1.Constituent = _matrix;
             ucInclusion1_CiChanged(this, EventArgs.Empty);
             lbInkluze_SelectedIndexChanged(this, EventArgs.Empty);
             tbxProjectName.Text = "New Project";
@@ -402,8 +402,9 @@ namespace controls
             if(lbInkluze.SelectedIndex > -1)
             {
                 int x = lbInkluze.SelectedIndex;
-                _inclusions.RemoveAt(lbInkluze.SelectedIndex);
-                lbInkluze.Items.RemoveAt(lbInkluze.SelectedIndex);
+                lbInkluze.SelectedIndex = -1; // unselect first: Mono raises SelectedIndexChanged inside Items.RemoveAt
+                _inclusions.RemoveAt(x);
+                lbInkluze.Items.RemoveAt(x);
                 lbInkluze.SelectedIndex = Math.Min(x, _inclusions.Count - 1);
             }
         }
@@ -545,7 +546,7 @@ namespace controls
         private void clearProject(object sender, EventArgs e)
         {
             _matrix.ClearMatrix();
-            ucMaterial1.MaterialConstituent = _matrix;
+            ucMaterial1.Constituent = _matrix;
             _inclusions.Clear();
             ucInclusion1_CiChanged(this, EventArgs.Empty);
             lbInkluze.Items.Clear();
@@ -574,7 +575,7 @@ namespace controls
                 NORRONEX.Solvitra.Load.LoadToProject(out _matrix, out _inclusions, out _projectName, fileName);
                 if(_matrix.MaterialKind == Constants.EMaterialKind.FullyAnisotropic)
                     throw new Exception("Elasticity: Controls: ucHomoElasticity: openProject: Matrix has fully anisotropy!!!");
-                ucMaterial1.MaterialConstituent = _matrix;
+                ucMaterial1.Constituent = _matrix;
                 for(int i = 0; i < _inclusions.Count; i++)
                 {
                     if(_inclusions[i].MaterialKind == Constants.EMaterialKind.FullyAnisotropic)
@@ -594,7 +595,7 @@ namespace controls
 
         private void ucMaterial1_StiffChanged(object sender, EventArgs e)
         {
-            _matrix.StiffnessMatrix = ucMaterial1.MaterialConstituent.StiffnessMatrix;
+            _matrix.StiffnessMatrix = ucMaterial1.Constituent.StiffnessMatrix;
         }
 
         private void cbAnalysis_SelectedIndexChanged(object sender, EventArgs e)
@@ -620,7 +621,7 @@ namespace controls
         {
             this.label1 = new Label();
             this.groupBox1 = new GroupBox();
-            this.ucMaterial1 = new ucMaterial();
+            this.ucMaterial1 = new ucMaterial_aniso();
             this.lbC0 = new Label();
             this.welvirelLabel10 = new Label();
             this.gbInclusion = new GroupBox();

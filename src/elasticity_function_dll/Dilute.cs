@@ -1,5 +1,4 @@
 using System;
-using NORRONEX.Solvitra.maths;
 using System.Collections.Generic;
 namespace NORRONEX.Solvitra.elasticity
 {

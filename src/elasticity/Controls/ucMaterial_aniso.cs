@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using NORRONEX.Solvitra.elasticity.Constants;
+using static NORRONEX.Solvitra.Constants;
 using NORRONEX.Solvitra.elasticity;
 
 namespace NORRONEX.Solvitra.elasticity.controls

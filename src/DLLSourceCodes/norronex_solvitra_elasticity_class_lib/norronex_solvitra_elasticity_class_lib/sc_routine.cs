@@ -224,7 +224,7 @@ namespace NORRONEX.Solvitra.elasticity
       //
 
       // transformation of inclsuion SM and matrix SM to local system of inclusion for Eshelby tensor calculation
-      if (matr.MaterialKind==Constants.EMaterialKind.Standard)
+      if (matr.MaterialKind==Constants.EMaterialKind.Isotropic)
       {
         Tensor tmpMaterKonst = new Tensor(2);
         tmpMaterKonst=matr.ConstantsFromStiffnessMatrix();
@@ -280,7 +280,7 @@ namespace NORRONEX.Solvitra.elasticity
       Tensor TensorConcetrationAn = new Tensor(Constants.DEFAULT_STIFFNESS_MATRIX_ORDER, Constants.DEFAULT_STIFFNESS_MATRIX_ORDER);
       //
 
-      if (matr.MaterialKind == Constants.EMaterialKind.Standard)
+      if (matr.MaterialKind == Constants.EMaterialKind.Isotropic)
       {
         Tensor tmpMaterKonst = new Tensor(2);
         tmpMaterKonst = matr.ConstantsFromStiffnessMatrix();

@@ -192,7 +192,7 @@ namespace NORRONEX.Solvitra.elasticity.controls
             this.dtbTheta.Value = this._inclusion.EulerAngles[1];
             this.dtbBeta.Value = this._inclusion.EulerAngles[2];
 
-            this.ucMaterial1.MaterialConstituent = this._inclusion;
+            this.ucMaterial1.Constituent = this._inclusion;
 
             this.dtbCi.Value = this._inclusion.VolFrac;
             this.tbxName.Text = this._inclusion.name;
@@ -221,7 +221,7 @@ namespace NORRONEX.Solvitra.elasticity.controls
         private void ucMaterial1_StiffChanged(object sender, EventArgs e)
         {
             this._inclusion.StiffnessMatrix = 
-                this.ucMaterial1.MaterialConstituent.StiffnessMatrix;
+                this.ucMaterial1.Constituent.StiffnessMatrix;
         }
 
         private void rbPreferredRandom_CheckedChanged(object sender, EventArgs e)
@@ -287,7 +287,7 @@ namespace NORRONEX.Solvitra.elasticity.controls
             this.rbSphere = new System.Windows.Forms.RadioButton();
             this.label1 = new System.Windows.Forms.Label();
             this.gajdaLabel10 = new System.Windows.Forms.Label();
-            this.ucMaterial1 = new NORRONEX.Solvitra.elasticity.controls.ucMaterial();
+            this.ucMaterial1 = new NORRONEX.Solvitra.elasticity.controls.ucMaterial_aniso();
             this.tbxName = new Gajda.Controls.GajdaTextBox();
             this.dtbCi = new Gajda.Controls.DoubleTextBox();
             this.groupBox1.SuspendLayout();
@@ -608,7 +608,7 @@ namespace NORRONEX.Solvitra.elasticity.controls
         public GajdaTextBox tbxName;
         private System.Windows.Forms.Label gajdaLabel10;
         public DoubleTextBox dtbCi;
-        private ucMaterial ucMaterial1;
+        private ucMaterial_aniso ucMaterial1;
         private System.Windows.Forms.RadioButton rbRandom;
         private System.Windows.Forms.RadioButton rbPreferred;
     }

@@ -111,7 +111,7 @@ namespace NORRONEX.Solvitra.elasticity
 		{
 			Constants.EInclusionKind shapeKind;
 			Tensor goodA = new Tensor(_a);
-			int[] permut;
+			int permut;
 			goodA = goodA.Sort(out permut);
 			if ((Math.Abs(goodA[0]-goodA[1])<1E-20)&&(Math.Abs(goodA[0]-goodA[2]) < 1E-20))
 				shapeKind = Constants.EInclusionKind.Sphere;
@@ -140,7 +140,7 @@ namespace NORRONEX.Solvitra.elasticity
 		public static Tensor GetPFactor(Tensor semiAxis, double E_matrix, double nu_matrix)
 		{
 			Tensor P=new Tensor(6,6);
-			int[] permut;
+			int permut;
 			double T2,T3;
 			double Pom1 = E_matrix/(2*(1+nu_matrix));
 			double Pom2 = E_matrix/(3*(1-2*nu_matrix));
@@ -194,7 +194,7 @@ namespace NORRONEX.Solvitra.elasticity
 			if (semiAxis.which_order != 1 || semiAxis.how_many_lines != 3)
 				throw new Exception("Elasticity: Inclusion: GetEshelbyTensorIso: wrong tensor!");
 
-			int[] permut;
+			int permut;
 			Tensor T = new Tensor(3,3,3,3);
 			semiAxis = semiAxis.Sort(out permut);
 

@@ -16,7 +16,7 @@ namespace NORRONEX.Solvitra.heat.controls
     private System.Windows.Forms.Label welvirelLabel10;
     private NORRONEX.Solvitra.heat.controls.ucMaterial ucMaterial1;
     private System.Windows.Forms.GroupBox gbResult;
-    private NORRONEX.Solvitra.heat.controls.LogLabel logLabel;
+    private NORRONEX.Solvitra.LogLabel logLabel;
     private System.Windows.Forms.Button btnCalculate;
     private System.Windows.Forms.Button btnPrint;
     private System.Windows.Forms.Button btnClear;
@@ -173,8 +173,9 @@ namespace NORRONEX.Solvitra.heat.controls
       if (lbInkluze.SelectedIndex > -1)
       {
         int pom = lbInkluze.SelectedIndex;
-        _inclusions.RemoveAt(lbInkluze.SelectedIndex);
-        lbInkluze.Items.RemoveAt(lbInkluze.SelectedIndex);
+        lbInkluze.SelectedIndex = -1; // unselect first: Mono raises SelectedIndexChanged inside Items.RemoveAt
+        _inclusions.RemoveAt(pom);
+        lbInkluze.Items.RemoveAt(pom);
         lbInkluze.SelectedIndex = Math.Min(pom, _inclusions.Count - 1);
       }
     }
@@ -503,7 +504,7 @@ namespace NORRONEX.Solvitra.heat.controls
       this.printDialog1 = new System.Windows.Forms.PrintDialog();
       this.tbxProjectName = new Welvirel.Controls.WelvirelTextBox();
       this.ucMaterial1 = new NORRONEX.Solvitra.heat.controls.ucMaterial();
-      this.logLabel = new NORRONEX.Solvitra.heat.controls.LogLabel();
+      this.logLabel = new NORRONEX.Solvitra.LogLabel();
       this.ucTermo1 = new NORRONEX.Solvitra.heat.controls.ucThermo();
       this.groupBox1.SuspendLayout();
       this.gbResult.SuspendLayout();

@@ -4,6 +4,8 @@ namespace NORRONEX.Solvitra
 {
    class Functions
     {
+        public const double Precision = Constants.SMALL;
+
         /* Compares two numbers; 
          * returns true if a is greater than b more then hundred times.
          * For Integral and Gauss quadrature
