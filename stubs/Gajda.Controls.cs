@@ -46,7 +46,10 @@ namespace Gajda.Controls
                 return;
             }
             _value = typed;
-            ValueChanged?.Invoke(this, EventArgs.Empty);
+            if (ValueChanged != null)
+            {
+                ValueChanged(this, EventArgs.Empty);
+            }
         }
     }
 
