@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Windows.Forms;
 using NORRONEX.Solvitra.elasticity.controls;
 using Xunit;
 
@@ -42,6 +43,42 @@ namespace NORRONEX.Solvitra.Tests
             Assert.Equal(c44, result[3][3], 3);
             Assert.Equal(c44, result[5][5], 3);
             Assert.Equal(0, result[0][3], 3);
+        }
+
+        // matrix with a sphere and a fibre whose second Euler angle is beta; Self-consistent
+        private static double[][] SelfConsistentWithFibre(double beta)
+        {
+            ucHomoElasticity screen = new ucHomoElasticity();
+            TypeStiffness(Screen.Field<ucMaterial_aniso>(screen, "ucMaterial1"), 1, 0.3);
+            ucInclusion inclusion = Screen.Field<ucInclusion>(screen, "ucInclusion1");
+            foreach (double ci in new[] { 0.2, 0.1 })
+            {
+                Screen.Click(screen, "btnAdd");
+                Screen.Type(inclusion, "dtbCi", ci);
+                TypeStiffness(Screen.Field<ucMaterial_aniso>(inclusion, "ucMaterial1"), 10, 0.2);
+            }
+            Screen.Field<RadioButton>(inclusion, "rbCylinder").Checked = true;
+            Screen.Type(inclusion, "dtbTheta", beta);
+            Screen.Choose(screen, 2);
+            Screen.Click(screen, "btnCalculate");
+            return Screen.Printed(screen, "Effective stiffness matrix");
+        }
+
+        [Fact]
+        public void SelfConsistentTurnsARotatedFibre()
+        {
+            double[][] alongZ = SelfConsistentWithFibre(0);
+            double[][] alongX = SelfConsistentWithFibre(1.570796327); // pi / 2 as a user types it
+
+            int[] swapXZ = { 2, 1, 0, 5, 4, 3 };
+            Assert.Equal(3.0510, alongZ[2][2], 3);
+            for (int i = 0; i < 6; i++)
+            {
+                for (int j = 0; j < 6; j++)
+                {
+                    Assert.Equal(alongZ[swapXZ[i]][swapXZ[j]], alongX[i][j], 3);
+                }
+            }
         }
     }
 }

@@ -142,6 +142,7 @@ namespace NORRONEX.Solvitra
                 ev.Graphics.DrawString(line, printFont, brush, leftMargin, yPos, new StringFormat());
                 count++;
             }
+            _textToPrint = tw.ReadToEnd();
 
             // Check if there is more data to print. If there is more data to print set the HasMorePages
             // property of the PrintPageEventArgs object to true, and the recursion continues.

@@ -233,6 +233,7 @@ namespace NORRONEX.Solvitra.elasticity
       else if (matr.MaterialKind != Constants.EMaterialKind.FullyAnisotropic)
       {
         Lo_current = incl.EulerAngles.TransformationEulerAngles_zyz().TransformationForStress() * Lo_current * incl.EulerAngles.TransformationEulerAngles_zyz().TransformationForStrainInverse();
+        Lo_current = 0.5 * (Lo_current + Lo_current.Transposition());
         tmpEshelby = Inclusion.GetEshelbyTensorAniso(incl.SemiAxes, Lo_current.Conversion2ndTo4thOrderStiffness(), 15, 40);
       }
       else 
