@@ -32,8 +32,10 @@ namespace NORRONEX.Solvitra.Tests
             Assert.Equal(0.3, Screen.Property<double>(inclusions[1], "VolFrac"));
 
             list.SelectedIndex = 0;
+            object removed = inclusions[0];
             Screen.Click(screen, "btnRemove");
 
+            Assert.Equal("new inclusion", removed.ToString()); // clearing the editor leaves the inclusion it showed as it was
             Assert.Single(inclusions);
             Assert.Equal("fibre", inclusions[0].ToString());
             Assert.Equal("fibre", list.Items[0].ToString());

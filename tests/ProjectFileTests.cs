@@ -39,10 +39,10 @@ namespace NORRONEX.Solvitra.Tests
             return Enumerable.Range(0, n * n).Select(i => i / n == i % n ? diagonal[i / n] : 0).ToArray();
         }
 
-        private string WriteProject(string tensorName, double[] matrix, double[] inclusion)
+        private string WriteProject(string tensorName, double[] matrix, double[] inclusion, string attributes = "")
         {
             File.WriteAllText(_file, "<project name=\"Written by hand\"><matrix>" + TensorXml(tensorName, matrix) + "</matrix>"
-                + "<inclusion name=\"fibre\"><vol_frac>0.25</vol_frac>" + TensorXml("semi_axes", 3, 1, 1)
+                + "<inclusion name=\"fibre\"" + attributes + "><vol_frac>0.25</vol_frac>" + TensorXml("semi_axes", 3, 1, 1)
                 + TensorXml("Euler_angles", 0, 0.5, 0) + TensorXml(tensorName, inclusion) + "</inclusion></project>");
             return _file;
         }
@@ -71,6 +71,25 @@ namespace NORRONEX.Solvitra.Tests
             Assert.Equal(3, elasticity.InclusionList[0].SemiAxes[0]);
             Assert.Equal(0.5, elasticity.InclusionList[0].EulerAngles[1]);
             Assert.Equal(4, elasticity.InclusionList[0].StiffnessMatrix[5, 5]);
+        }
+
+        // an inclusion of random orientation opens as such, and is saved as such again
+        [Fact]
+        public void RandomOrientationIsKept()
+        {
+            ucHomoHeat heat = new ucHomoHeat();
+            heat.openProject(this, EventArgs.Empty, WriteProject("heat_conduction", Diagonal(2, 2, 2), Diagonal(10, 10, 10), " random_orientation=\"true\""));
+            Assert.True(Screen.Field<RadioButton>(Screen.Field<ucThermo>(heat, "ucTermo1"), "rbRandom").Checked);
+            Save.SaveProject(heat.Matrix, heat.InclusionList, heat.ProjectName, _file);
+            heat.openProject(this, EventArgs.Empty, _file);
+            Assert.True(heat.InclusionList.Single().RandomOrientation);
+
+            ucHomoElasticity elasticity = new ucHomoElasticity();
+            elasticity.openProject(this, EventArgs.Empty, WriteProject("stiffness_matrix", Diagonal(3, 3, 3, 1, 1, 1), Diagonal(9, 9, 9, 4, 4, 4), " random_orientation=\"true\""));
+            Assert.True(Screen.Field<RadioButton>(Screen.Field<ucInclusion>(elasticity, "ucInclusion1"), "rbRandom").Checked);
+            Save.SaveProject(elasticity.Matrix, elasticity.InclusionList, elasticity.ProjectName, _file);
+            elasticity.openProject(this, EventArgs.Empty, _file);
+            Assert.True(elasticity.InclusionList.Single().RandomOrientation);
         }
 
         [Fact]
@@ -147,6 +166,23 @@ namespace NORRONEX.Solvitra.Tests
 
             AssertSameProject(screen, opened, "Effective conductivity");
             Assert.Equal(10, opened.InclusionList[1].HeatConducTensor[2, 2]);
+        }
+
+        // Heat Self-consistent takes one inclusion: a project opened with two is refused, not half computed
+        [Fact]
+        public void HeatSelfConsistentRefusesAnOpenedSecondInclusion()
+        {
+            ucHomoHeat screen = new ucHomoHeat();
+            TypeProject(screen, Screen.Field<ucThermo>(screen, "ucTermo1"));
+            Save.SaveProject(screen.Matrix, screen.InclusionList, screen.ProjectName, _file);
+
+            ucHomoHeat opened = new ucHomoHeat();
+            Screen.Choose(opened, 2);
+            opened.openProject(this, EventArgs.Empty, _file);
+            Screen.Click(opened, "btnCalculate");
+
+            Assert.Equal(2, opened.InclusionList.Count);
+            Assert.EndsWith("Only one inclusion supported!!!\r\nHeat: SC: SC_routine: Only one inclusion supported!!!\r\n", Screen.Log(opened));
         }
 
         [Fact]

@@ -526,8 +526,8 @@ namespace NORRONEX.Solvitra {
                             for (l = k; l < oa.how_many_columns; l++) {
                                 for (m = l; m < oa.how_many_lines2; m++) {
                                     oa[k, l, m] = ogen.NextDouble() * (omax - omin) + omin;
+                                    if (k != l || k != m) { oa[l, k, m] = oa[k, l, m]; oa[k, m, l] = oa[k, l, m]; }
                                 }
-                                if (k != l || k != m) { oa[l, k, m] = oa[k, l, m]; oa[k, m, l] = oa[k, l, m]; }
                             }
                         }
                     } else {
@@ -547,8 +547,8 @@ namespace NORRONEX.Solvitra {
                                 for (m = l; m < oa.how_many_lines2; m++) {
                                     for (n = m; n < oa.how_many_columns2; n++) {
                                         oa[k, l, m, n] = ogen.NextDouble() * (omax - omin) + omin;
+                                        if (k != l || k != m || k != n) { oa[l, k, m, n] = oa[k, l, m, n]; oa[l, k, n, m] = oa[k, l, m, n]; oa[k, l, n, m] = oa[k, l, m, n]; }
                                     }
-                                    if (k != l || k != m || k != n) { oa[l, k, m, n] = oa[k, l, m, n]; oa[l, k, n, m] = oa[k, l, m, n]; oa[k, l, n, m] = oa[k, l, m, n]; }
                                 }
                             }
                         }
@@ -707,6 +707,7 @@ namespace NORRONEX.Solvitra {
                 lubksb(m, matrix_size, indx, col);  // in 'col' should be now column of 'm' inverse
                 for (i = 0; i < matrix_size; i++) mm[i][j] = col[i];
             }
+            for (i = 0; i < matrix_size; i++) for (j = 0; j < matrix_size; j++) oa[i, j] = mm[i][j];
         }
 
 
@@ -1619,23 +1620,23 @@ namespace NORRONEX.Solvitra {
             result[2, 4] = this[2, 2, 0, 2] + this[2, 2, 2, 0];
             result[2, 5] = this[2, 2, 0, 1] + this[2, 2, 1, 0];
 
-            result[3, 0] = this[1, 2, 0, 0];
-            result[3, 1] = this[1, 2, 1, 1];
-            result[3, 2] = this[1, 2, 2, 2];
+            result[3, 0] = this[1, 2, 0, 0] + this[2, 1, 0, 0];
+            result[3, 1] = this[1, 2, 1, 1] + this[2, 1, 1, 1];
+            result[3, 2] = this[1, 2, 2, 2] + this[2, 1, 2, 2];
             result[3, 3] = 2 * (this[1, 2, 1, 2] + this[1, 2, 2, 1]);
             result[3, 4] = 2 * (this[1, 2, 0, 2] + this[1, 2, 2, 0]);
             result[3, 5] = 2 * (this[1, 2, 0, 1] + this[1, 2, 1, 0]);
 
-            result[4, 0] = this[0, 2, 0, 0];
-            result[4, 1] = this[0, 2, 1, 1];
-            result[4, 2] = this[0, 2, 2, 2];
+            result[4, 0] = this[0, 2, 0, 0] + this[2, 0, 0, 0];
+            result[4, 1] = this[0, 2, 1, 1] + this[2, 0, 1, 1];
+            result[4, 2] = this[0, 2, 2, 2] + this[2, 0, 2, 2];
             result[4, 3] = 2 * (this[0, 2, 1, 2] + this[0, 2, 2, 1]);
             result[4, 4] = 2 * (this[0, 2, 0, 2] + this[0, 2, 2, 0]);
             result[4, 5] = 2 * (this[0, 2, 0, 1] + this[0, 2, 1, 0]);
 
-            result[5, 0] = this[0, 1, 0, 0];
-            result[5, 1] = this[0, 1, 1, 1];
-            result[5, 2] = this[0, 1, 2, 2];
+            result[5, 0] = this[0, 1, 0, 0] + this[1, 0, 0, 0];
+            result[5, 1] = this[0, 1, 1, 1] + this[1, 0, 1, 1];
+            result[5, 2] = this[0, 1, 2, 2] + this[1, 0, 2, 2];
             result[5, 3] = 2 * (this[0, 1, 1, 2] + this[0, 1, 2, 1]);
             result[5, 4] = 2 * (this[0, 1, 0, 2] + this[0, 1, 2, 0]);
             result[5, 5] = 2 * (this[0, 1, 0, 1] + this[0, 1, 1, 0]);

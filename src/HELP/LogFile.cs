@@ -1,10 +1,11 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 
 namespace NORRONEX.Solvitra
 {
     //Implements ILog interface - can be used for hardcopy of ASCII text produced in a program
-    public class LogFile : ILog
+    public class LogFile : ILog, IDisposable
     {
         //
         //attributes
@@ -21,6 +22,7 @@ namespace NORRONEX.Solvitra
         public LogFile(string filename)
         {
             _sw = File.CreateText(filename);
+            _sw.AutoFlush = true;
         }
 
         /*<summary>
@@ -42,6 +44,14 @@ namespace NORRONEX.Solvitra
         public void WriteLine()
         {
             _sw.WriteLine();
+        }
+
+        /*<summary>
+        <para>Closes the log file.</para>
+        </summary>*/
+        public void Dispose()
+        {
+            _sw.Dispose();
         }
     }
 }

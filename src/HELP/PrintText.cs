@@ -10,6 +10,7 @@ namespace NORRONEX.Solvitra
     {
         private Boolean _multipage;
         private string _textToPrint = "";
+        private string _wholeText = "";
         private PrintDocument _docToPrint = new PrintDocument();
         private PrintDialog _dialForPrint = new PrintDialog();
         private PrintPreviewDialog _dialForPrintPreview = new PrintPreviewDialog();
@@ -21,14 +22,14 @@ namespace NORRONEX.Solvitra
 
         public PrintText(string textToPrint, PrintDocument docToPrint, PrintDialog dialForPrint)
         {
-            _textToPrint = textToPrint;
+            _textToPrint = _wholeText = textToPrint;
             _docToPrint = docToPrint;
             _dialForPrint = dialForPrint;
         }
 
         public PrintText(string textToPrint, PrintDialog dialForPrint, string docName)
         {
-            _textToPrint = textToPrint;
+            _textToPrint = _wholeText = textToPrint;
             _dialForPrint = dialForPrint;
             _docName = docName;
         }
@@ -36,7 +37,7 @@ namespace NORRONEX.Solvitra
         public string textToPrint
         {
             get { return _textToPrint; }
-            set { _textToPrint = value; }
+            set { _textToPrint = _wholeText = value; }
         }
 
         public PrintDocument docToPrint
@@ -71,7 +72,7 @@ namespace NORRONEX.Solvitra
                 _multipage = false;
                 _docToPrint.Print();
             }
-
+            _docToPrint.PrintPage -= new PrintPageEventHandler(printDocument3_PrintPage);
         }
 
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
@@ -101,6 +102,8 @@ namespace NORRONEX.Solvitra
             // A copy of the rest of the section to be printed.
             _textToPrint = _textToPrint.Substring(charactersOnPage);
             _multipage = e.HasMorePages = (_textToPrint.Length > 0);
+            // the whole text again for the next print or preview
+            if (!_multipage) { _textToPrint = _wholeText; }
         }
 
         private void printDocument2_PrintPage(object sender, PrintPageEventArgs e)
@@ -153,6 +156,7 @@ namespace NORRONEX.Solvitra
             else
             {
                 ev.HasMorePages = false;
+                _textToPrint = _wholeText; // the whole text again for the next print or preview
             }
 
             brush.Dispose();
@@ -167,6 +171,7 @@ namespace NORRONEX.Solvitra
             _docToPrint.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
 
             _dialForPrintPreview.ShowDialog();
+            _docToPrint.PrintPage -= new PrintPageEventHandler(printDocument1_PrintPage);
         }
     }
 }

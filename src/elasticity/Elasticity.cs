@@ -33,7 +33,14 @@ namespace NORRONEX.Solvitra.elasticity
    		        _h_size = H;
             }
 
-            public Tow(Tow oa) : base(oa) {}
+            public Tow(Tow oa) : base(oa)
+            {
+                _a_size = oa._a_size;
+                _b_size = oa._b_size;
+                _g_size = oa._g_size;
+                _h_size = oa._h_size;
+                _histogram = new DataXY(oa._histogram);
+            }
 
             //============== PROPERTIES ===================
 

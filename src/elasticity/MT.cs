@@ -27,6 +27,8 @@ namespace NORRONEX.Solvitra.elasticity
             Tensor semiAxes = new Tensor(A_inclusion.SemiAxes);
             double c1 = A_inclusion.VolFrac / Scale;
 
+            L_incl = A_inclusion.EulerAngles.TransformationEulerAngles_zyz().TransformationForStressInverse() * L_incl * A_inclusion.EulerAngles.TransformationEulerAngles_zyz().TransformationForStrain();
+
             A = ConcentrationFactor(A_inclusion, A_matrix);
             I = (1.0 - c1) * Tensor.GetIdentityTensor(6) + c1 * A;
 

@@ -390,6 +390,7 @@ namespace NORRONEX.Solvitra.heat
             XmlAttribute attr = xmldoc.CreateAttribute("name");
             attr.Value = name;
             results.SetAttributeNode(attr);
+            results.SetAttribute("random_orientation", XmlConvert.ToString(RandomOrientation));
 
             //volume fraction of inclusion
             child = xmldoc.CreateElement("vol_frac");
@@ -420,6 +421,8 @@ namespace NORRONEX.Solvitra.heat
             for (i = 0; i < xmlnode.Attributes.Count; i++)
                 if (xmlnode.Attributes[i].Name == "name")
                     name = xmlnode.Attributes[i].Value;
+                else if (xmlnode.Attributes[i].Name == "random_orientation")
+                    _RandomOrientation = XmlConvert.ToBoolean(xmlnode.Attributes[i].Value);
 
 
            

@@ -63,6 +63,11 @@ namespace NORRONEX.Solvitra.heat
     public Tow(Tow oa)
         : base(oa)
     {
+      _a_size = oa._a_size;
+      _b_size = oa._b_size;
+      _g_size = oa._g_size;
+      _h_size = oa._h_size;
+      _histogram = new DataXY(oa._histogram);
     }
     #endregion Constructors
 

@@ -88,7 +88,7 @@ namespace NORRONEX.Solvitra.elasticity
         {
           n_iter++;
           Li_tensor = ConcentrationFactor(Incl_new, Lo_new_matrix);
-          Lo_current = Lo_new + q_Scale * (Li_stiff - Lo_new) * Li_tensor;
+          Lo_current = Lo_new + q_Scale * (A_matrix.StiffnessMatrix - Lo_new) * Li_tensor;
           Lo_current = 0.5 * (Lo_current + Lo_current.Transposition());
           Lo_diff = Tensor.MaxAbsElement(Lo_current - Lo_new_matrix.StiffnessMatrix);
           Lo_new_matrix.StiffnessMatrix = Lo_current;

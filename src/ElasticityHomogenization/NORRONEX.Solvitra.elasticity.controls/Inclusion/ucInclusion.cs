@@ -151,6 +151,8 @@ namespace NORRONEX.Solvitra.elasticity.controls
         #region Method
         public void Clear()
         {
+            this._inclusion = new Inclusion(); // the handlers below write into this one, not into the loaded inclusion
+
             this.rbSphere.Checked = false;
             this.rbCylinder.Checked = false;
             this.rbEllipticCylinder.Checked = false;
@@ -182,7 +184,8 @@ namespace NORRONEX.Solvitra.elasticity.controls
             this.dtbCi.Enabled = true;
             this.tbxName.Enabled = true;
 
-            this.rbPreferred.Checked = true;
+            this.rbPreferred.Checked = !this._inclusion.RandomOrientation;
+            this.rbRandom.Checked = this._inclusion.RandomOrientation;
 
             this.dtbA1.Value = this._inclusion.SemiAxes[0];
             this.dtbA2.Value = this._inclusion.SemiAxes[1];

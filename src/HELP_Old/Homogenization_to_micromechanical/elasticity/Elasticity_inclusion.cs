@@ -549,6 +549,7 @@ namespace NORRONEX.Solvitra.elasticity
 			attr = xmldoc.CreateAttribute("name");
 			attr.Value = name;
 			node.SetAttributeNode(attr);
+			node.SetAttribute("random_orientation", XmlConvert.ToString(RandomOrientation));
 			XmlElement data;
 
 			data = xmldoc.CreateElement("vol_frac");
@@ -571,6 +572,8 @@ namespace NORRONEX.Solvitra.elasticity
 			for (int i = 0; i < xmlnode.Attributes.Count; i++)
 				if (xmlnode.Attributes[i].Name == "name")
 					name = xmlnode.Attributes[i].Value;
+				else if (xmlnode.Attributes[i].Name == "random_orientation")
+					_RandomOrientation = XmlConvert.ToBoolean(xmlnode.Attributes[i].Value);
 
 			if (xmlnode.ChildNodes.Count != 4)
 				throw new Exception("xml: inclusion: wrong number of children!!!");

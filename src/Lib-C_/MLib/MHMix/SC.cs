@@ -157,6 +157,8 @@ namespace NORRONEX.Solvitra.heat
 		public static Tensor SC_routine(Matrix A_matrix, System.Collections.Generic.List<Inclusion> A_list, double Scale)
 		{
 			Tensor returnTensor = new Tensor(3, 3);
+			if (A_list.Count > 1)
+				throw new Exception("Heat: SC: SC_routine: Only one inclusion supported!!!");
 			if (A_list.Count > 0)
 				returnTensor = SC_routine(A_matrix, A_list[0], Scale);
 			else

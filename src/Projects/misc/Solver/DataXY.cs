@@ -71,6 +71,7 @@ namespace NORRONEX.Solvitra
             name = xy.name;
             xLabel = xy.xLabel;
             yLabel = xy.yLabel;
+            color = xy.color;
         }
 
         /*<summary>
@@ -374,10 +375,11 @@ namespace NORRONEX.Solvitra
         {
             get
             {
+                if (x.Count < 2) { return false; }
                 double delta = x[1] - x[0];
                 for (int i = 1; i < x.Count; i++)
                 {
-                    if (x[i] - x[i - 1] != delta)
+                    if (Math.Abs(x[i] - x[i - 1] - delta) > Functions.Precision * Math.Abs(delta))
                     { return false; }
                 }
                 return true;

@@ -132,7 +132,8 @@ namespace NORRONEX.Solvitra.heat.controls
 			gbInclusionType.Enabled = true;
 			dtbCi.Enabled = true;
 			tbxName.Enabled = true;
-			rbPreferred.Checked = true;
+			rbPreferred.Checked = !_inclusion.RandomOrientation;
+			rbRandom.Checked = _inclusion.RandomOrientation;
 
 			dtbA1.Value = _inclusion.SemiAxes[0];
 			dtbA2.Value = _inclusion.SemiAxes[1];
@@ -182,6 +183,7 @@ namespace NORRONEX.Solvitra.heat.controls
 
 		public void Clear()
 		{
+			_inclusion = new Inclusion(); // the handlers below write into this one, not into the loaded inclusion
 			rbSphere.Checked = false;
 			rbCylinder.Checked = false;
 			rbEllipticCylinder.Checked = false;
