@@ -281,7 +281,7 @@ namespace controls
         private Label label1;
         private GroupBox groupBox1;
         private Label lbC0;
-        private Label welvirelLabel10;
+        private Label gajdaLabel10;
         private GroupBox gbInclusion;
         private GroupBox pList;
         private ListBox lbInkluze;
@@ -630,7 +630,7 @@ namespace controls
             this.groupBox1 = new GroupBox();
             this.ucMaterial1 = new ucMaterial_aniso();
             this.lbC0 = new Label();
-            this.welvirelLabel10 = new Label();
+            this.gajdaLabel10 = new Label();
             this.gbInclusion = new GroupBox();
             this.ucInclusion1 = new ucInclusion();
             this.pList = new GroupBox();
@@ -665,7 +665,7 @@ namespace controls
             // 
             this.groupBox1.Controls.Add(this.ucMaterial1);
             this.groupBox1.Controls.Add(this.lbC0);
-            this.groupBox1.Controls.Add(this.welvirelLabel10);
+            this.groupBox1.Controls.Add(this.gajdaLabel10);
             this.groupBox1.Location = new Point(0, 36);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new Size(883, 218);
@@ -691,13 +691,13 @@ namespace controls
             this.lbC0.TabIndex = 4;
             this.lbC0.Text = "label1";
             // 
-            // welvirelLabel10
+            // gajdaLabel10
             // 
-            this.welvirelLabel10.Location = new Point(792, 32);
-            this.welvirelLabel10.Name = "welvirelLabel10";
-            this.welvirelLabel10.Size = new Size(85, 23);
-            this.welvirelLabel10.TabIndex = 3;
-            this.welvirelLabel10.Text = "Volume Fraction";
+            this.gajdaLabel10.Location = new Point(792, 32);
+            this.gajdaLabel10.Name = "gajdaLabel10";
+            this.gajdaLabel10.Size = new Size(85, 23);
+            this.gajdaLabel10.TabIndex = 3;
+            this.gajdaLabel10.Text = "Volume Fraction";
             // 
             // gbInclusion
             // 

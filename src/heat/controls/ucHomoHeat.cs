@@ -9,11 +9,11 @@ namespace NORRONEX.Solvitra.heat.controls
   {
     #region Funcion creation of windows element
     System.ComponentModel.IContainer components;
-    private Welvirel.Controls.WelvirelTextBox tbxProjectName;
+    private Gajda.Controls.GajdaTextBox tbxProjectName;
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.GroupBox groupBox1;
     private System.Windows.Forms.Label lbC0;
-    private System.Windows.Forms.Label welvirelLabel10;
+    private System.Windows.Forms.Label gajdaLabel10;
     private NORRONEX.Solvitra.heat.controls.ucMaterial ucMaterial1;
     private System.Windows.Forms.GroupBox gbResult;
     private NORRONEX.Solvitra.LogLabel logLabel;
@@ -488,7 +488,7 @@ namespace NORRONEX.Solvitra.heat.controls
       this.label1 = new System.Windows.Forms.Label();
       this.groupBox1 = new System.Windows.Forms.GroupBox();
       this.lbC0 = new System.Windows.Forms.Label();
-      this.welvirelLabel10 = new System.Windows.Forms.Label();
+      this.gajdaLabel10 = new System.Windows.Forms.Label();
       this.gbResult = new System.Windows.Forms.GroupBox();
       this.cbAnalysis = new System.Windows.Forms.ComboBox();
       this.btnCalculate = new System.Windows.Forms.Button();
@@ -502,7 +502,7 @@ namespace NORRONEX.Solvitra.heat.controls
       this.btnAdd = new System.Windows.Forms.Button();
       this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
       this.printDialog1 = new System.Windows.Forms.PrintDialog();
-      this.tbxProjectName = new Welvirel.Controls.WelvirelTextBox();
+      this.tbxProjectName = new Gajda.Controls.GajdaTextBox();
       this.ucMaterial1 = new NORRONEX.Solvitra.heat.controls.ucMaterial();
       this.logLabel = new NORRONEX.Solvitra.LogLabel();
       this.ucTermo1 = new NORRONEX.Solvitra.heat.controls.ucThermo();
@@ -525,7 +525,7 @@ namespace NORRONEX.Solvitra.heat.controls
       this.groupBox1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
       this.groupBox1.Controls.Add(this.lbC0);
-      this.groupBox1.Controls.Add(this.welvirelLabel10);
+      this.groupBox1.Controls.Add(this.gajdaLabel10);
       this.groupBox1.Controls.Add(this.ucMaterial1);
       this.groupBox1.Location = new System.Drawing.Point(3, 35);
       this.groupBox1.Name = "groupBox1";
@@ -543,13 +543,13 @@ namespace NORRONEX.Solvitra.heat.controls
       this.lbC0.TabIndex = 4;
       this.lbC0.Text = "label1";
       // 
-      // welvirelLabel10
+      // gajdaLabel10
       // 
-      this.welvirelLabel10.Location = new System.Drawing.Point(590, 35);
-      this.welvirelLabel10.Name = "welvirelLabel10";
-      this.welvirelLabel10.Size = new System.Drawing.Size(92, 23);
-      this.welvirelLabel10.TabIndex = 3;
-      this.welvirelLabel10.Text = "Volume Fraction";
+      this.gajdaLabel10.Location = new System.Drawing.Point(590, 35);
+      this.gajdaLabel10.Name = "gajdaLabel10";
+      this.gajdaLabel10.Size = new System.Drawing.Size(92, 23);
+      this.gajdaLabel10.TabIndex = 3;
+      this.gajdaLabel10.Text = "Volume Fraction";
       // 
       // gbResult
       // 
