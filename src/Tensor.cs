@@ -1373,31 +1373,31 @@ namespace NORRONEX.Solvitra {
         public Tensor AxisControl() {
             if (n_lines != n_columns || n_lines != 3) { throw new Exception("AxisControl: invalid Tensor size!"); }
             double[] t = new double[3];
-            Tensor fatrix = new Tensor(this);
+            Tensor ores = new Tensor(this);
             t[0] = x[3] * x[7] - x[4] * x[6];
             t[1] = x[6] * x[1] - x[7] * x[0];
             t[2] = x[0] * x[4] - x[1] * x[3];
-            if (Math.Abs(t[0] + x[2]) < 9.999999999999999e-16 && Math.Abs(t[1] + x[5]) < 9.999999999999999e-16 && Math.Abs(t[2] + x[8]) < 9.999999999999999e-16) { fatrix.x[2] *= -1; fatrix.x[5] *= -1; fatrix.x[8] *= -1; } else if ((Math.Abs(t[0] - x[2]) < 9.999999999999999e-16) && Math.Abs(t[1] - x[5]) < 9.999999999999999e-16 && Math.Abs(t[2] - x[8]) < 9.999999999999999e-16) { } else { throw new Exception("axisControl: Tensor isn't orthogonal!"); }
-            return fatrix;
+            if (Math.Abs(t[0] + x[2]) < 9.999999999999999e-16 && Math.Abs(t[1] + x[5]) < 9.999999999999999e-16 && Math.Abs(t[2] + x[8]) < 9.999999999999999e-16) { ores.x[2] *= -1; ores.x[5] *= -1; ores.x[8] *= -1; } else if ((Math.Abs(t[0] - x[2]) < 9.999999999999999e-16) && Math.Abs(t[1] - x[5]) < 9.999999999999999e-16 && Math.Abs(t[2] - x[8]) < 9.999999999999999e-16) { } else { throw new Exception("axisControl: Tensor isn't orthogonal!"); }
+            return ores;
         }
 
 
         // static procedure, because an user should have instance of mat_of_transform itself, no need of an instance of mat_of_rotation
         public static Tensor TransformationEulerAngles_zyz(double phi, double theta, double beta) {
-            Tensor fatrix = new Tensor(3, 3);
-            fatrix[0, 0] = Math.Cos(phi) * Math.Cos(theta) * Math.Cos(beta) - Math.Sin(phi) * Math.Sin(beta);
-            fatrix[1, 0] = -Math.Cos(phi) * Math.Cos(theta) * Math.Sin(beta) - Math.Sin(phi) * Math.Cos(beta);
-            fatrix[2, 0] = Math.Cos(phi) * Math.Sin(theta);
+            Tensor ores = new Tensor(3, 3);
+            ores[0, 0] = Math.Cos(phi) * Math.Cos(theta) * Math.Cos(beta) - Math.Sin(phi) * Math.Sin(beta);
+            ores[1, 0] = -Math.Cos(phi) * Math.Cos(theta) * Math.Sin(beta) - Math.Sin(phi) * Math.Cos(beta);
+            ores[2, 0] = Math.Cos(phi) * Math.Sin(theta);
 
-            fatrix[0, 1] = Math.Sin(phi) * Math.Cos(theta) * Math.Cos(beta) + Math.Cos(phi) * Math.Sin(beta);
-            fatrix[1, 1] = -Math.Sin(phi) * Math.Cos(theta) * Math.Sin(beta) + Math.Cos(phi) * Math.Cos(beta);
-            fatrix[2, 1] = Math.Sin(phi) * Math.Sin(theta);
+            ores[0, 1] = Math.Sin(phi) * Math.Cos(theta) * Math.Cos(beta) + Math.Cos(phi) * Math.Sin(beta);
+            ores[1, 1] = -Math.Sin(phi) * Math.Cos(theta) * Math.Sin(beta) + Math.Cos(phi) * Math.Cos(beta);
+            ores[2, 1] = Math.Sin(phi) * Math.Sin(theta);
 
-            fatrix[0, 2] = -Math.Sin(theta) * Math.Cos(beta);
-            fatrix[1, 2] = Math.Sin(theta) * Math.Sin(beta);
-            fatrix[2, 2] = Math.Cos(theta);
+            ores[0, 2] = -Math.Sin(theta) * Math.Cos(beta);
+            ores[1, 2] = Math.Sin(theta) * Math.Sin(beta);
+            ores[2, 2] = Math.Cos(theta);
 
-            return fatrix;
+            return ores;
         }
 
         public Tensor TransformationEulerAngles_zyz() {
@@ -1786,7 +1786,7 @@ namespace NORRONEX.Solvitra {
         public static Tensor Sort(double x0, double x1, double x2, out int sequence) { return new Tensor(3) { [0] = x0, [1] = x1, [2] = x2 }.Sort(out sequence); }
         public Tensor Unsort(int sequence) {
             Tensor ores = new Tensor(this); double pom;
-            int[] jim = new int[3];
+            int[] swaps = new int[3];
 
             if (ores.order == 1 && ores.n_lines == 3) {
                 switch (sequence) {
@@ -1866,53 +1866,53 @@ namespace NORRONEX.Solvitra {
                             how_many_swicths = 0;
                             break;
                         case 1:
-                            jim[0] = 1; jim[1] = 2; how_many_swicths = 2;
+                            swaps[0] = 1; swaps[1] = 2; how_many_swicths = 2;
                             break;
                         case 2:
-                            jim[0] = 0; jim[1] = 1; how_many_swicths = 2;
+                            swaps[0] = 0; swaps[1] = 1; how_many_swicths = 2;
                             break;
                         case 3:
-                            jim[0] = 0; jim[1] = 1; jim[2] = 2; how_many_swicths = 3;
+                            swaps[0] = 0; swaps[1] = 1; swaps[2] = 2; how_many_swicths = 3;
                             break;
                         case 4:
-                            jim[0] = 0; jim[1] = 2; jim[2] = 1; how_many_swicths = 3;
+                            swaps[0] = 0; swaps[1] = 2; swaps[2] = 1; how_many_swicths = 3;
                             break;
                         case 5:
-                            jim[0] = 0; jim[1] = 2; how_many_swicths = 2;
+                            swaps[0] = 0; swaps[1] = 2; how_many_swicths = 2;
                             break;
                         default: throw new Exception("Inclusion: Unsort: wrong sequence!");
                     }
 
                     for (int j = 0; j < how_many_swicths - 1; j++) {
-                        for (i = 0; i < 3; i++) { pom = ores[jim[j], i]; ores[jim[j], i] = ores[jim[j + 1], i]; ores[jim[j + 1], i] = pom; }
-                        for (i = 0; i < 3; i++) { pom = ores[i, jim[j]]; ores[i, jim[j]] = ores[i, jim[j + 1]]; ores[i, jim[j + 1]] = pom; }
+                        for (i = 0; i < 3; i++) { pom = ores[swaps[j], i]; ores[swaps[j], i] = ores[swaps[j + 1], i]; ores[swaps[j + 1], i] = pom; }
+                        for (i = 0; i < 3; i++) { pom = ores[i, swaps[j]]; ores[i, swaps[j]] = ores[i, swaps[j + 1]]; ores[i, swaps[j + 1]] = pom; }
                     }
                 }
             }
             // čtyřdimenzionální tenzor
             else if (ores.order == 2 && ores.n_lines == 6 && ores.n_columns == 6) {
                 int i;
-                int[] jim2 = new int[3];
+                int[] swaps2 = new int[3];
                 int how_many_swicths = 0;
 
                 switch (sequence) {
                     case 0: how_many_swicths = 0; break;
-                    case 1: jim[0] = 1; jim[1] = 2; jim2[0] = 4; jim2[1] = 5; how_many_swicths = 2; break;
-                    case 2: jim[0] = 0; jim[1] = 1; jim2[0] = 3; jim2[1] = 4; how_many_swicths = 2; break;
-                    case 3: jim[0] = 0; jim[1] = 1; jim[2] = 2; jim2[0] = 3; jim2[1] = 4; jim2[2] = 5; how_many_swicths = 3; break;
-                    case 4: jim[0] = 0; jim[1] = 2; jim[2] = 1; jim2[0] = 3; jim2[1] = 5; jim2[2] = 4; how_many_swicths = 3; break;
-                    case 5: jim[0] = 0; jim[1] = 2; jim2[0] = 3; jim2[1] = 5; how_many_swicths = 2; break;
+                    case 1: swaps[0] = 1; swaps[1] = 2; swaps2[0] = 4; swaps2[1] = 5; how_many_swicths = 2; break;
+                    case 2: swaps[0] = 0; swaps[1] = 1; swaps2[0] = 3; swaps2[1] = 4; how_many_swicths = 2; break;
+                    case 3: swaps[0] = 0; swaps[1] = 1; swaps[2] = 2; swaps2[0] = 3; swaps2[1] = 4; swaps2[2] = 5; how_many_swicths = 3; break;
+                    case 4: swaps[0] = 0; swaps[1] = 2; swaps[2] = 1; swaps2[0] = 3; swaps2[1] = 5; swaps2[2] = 4; how_many_swicths = 3; break;
+                    case 5: swaps[0] = 0; swaps[1] = 2; swaps2[0] = 3; swaps2[1] = 5; how_many_swicths = 2; break;
                     default: throw new Exception("Inclusion: Unsort: wrong sequence!");
                 }
 
                 for (int j = 0; j < how_many_swicths - 1; j++) {
                     for (i = 0; i < 6; i++) {
-                        pom = ores[jim[j], i]; ores[jim[j], i] = ores[jim[j + 1], i]; ores[jim[j + 1], i] = pom;
-                        pom = ores[jim2[j], i]; ores[jim2[j], i] = ores[jim2[j + 1], i]; ores[jim2[j + 1], i] = pom;
+                        pom = ores[swaps[j], i]; ores[swaps[j], i] = ores[swaps[j + 1], i]; ores[swaps[j + 1], i] = pom;
+                        pom = ores[swaps2[j], i]; ores[swaps2[j], i] = ores[swaps2[j + 1], i]; ores[swaps2[j + 1], i] = pom;
                     }
                     for (i = 0; i < 6; i++) {
-                        pom = ores[i, jim[j]]; ores[i, jim[j]] = ores[i, jim[j + 1]]; ores[i, jim[j + 1]] = pom;
-                        pom = ores[i, jim2[j]]; ores[i, jim2[j]] = ores[i, jim2[j + 1]]; ores[i, jim2[j + 1]] = pom;
+                        pom = ores[i, swaps[j]]; ores[i, swaps[j]] = ores[i, swaps[j + 1]]; ores[i, swaps[j + 1]] = pom;
+                        pom = ores[i, swaps2[j]]; ores[i, swaps2[j]] = ores[i, swaps2[j + 1]]; ores[i, swaps2[j + 1]] = pom;
                     }
                 }
 

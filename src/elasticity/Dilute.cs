@@ -104,7 +104,7 @@ namespace NORRONEX.Solvitra.elasticity
 			//.... calculation of A tensor coefficient...
 			for(int i=0; i < A_list.Count; i++)
 			{
-				_fi = (double)A_list[i].VolFrac/Scale;
+				_fi = A_list[i].VolFrac/Scale;
 				
 				_inclusionProperties = A_list[i].StiffnessMatrix;
 				
@@ -400,20 +400,20 @@ namespace NORRONEX.Solvitra.elasticity
 			if(A.which_order  != 2 || A.how_many_lines != 6 || A.how_many_columns != 6)
 				throw new System.Exception("Elasticity: Dilute: OrientationAverage: wrong tensor!");
 			
-			Tensor _A_average = new Tensor(6, 6), _welp = new Tensor(3);
+			Tensor _A_average = new Tensor(6, 6), _angles = new Tensor(3);
 
 			for(int i=0; i < histogram.Count; i++)
 			{
-				_welp[1] = histogram.x[i];
+				_angles[1] = histogram.x[i];
 				
 				
 				switch(type)
 				{
 					case ("Li") :
-						_A_average = _A_average + histogram.y[i] * _welp.TransformationEulerAngles_zyz().TransformationForStressInverse() * A * _welp.TransformationEulerAngles_zyz().TransformationForStrain();
+						_A_average = _A_average + histogram.y[i] * _angles.TransformationEulerAngles_zyz().TransformationForStressInverse() * A * _angles.TransformationEulerAngles_zyz().TransformationForStrain();
 						break;
 					case ("Tr") :
-						_A_average = _A_average + histogram.y[i] * _welp.TransformationEulerAngles_zyz().TransformationForStrainInverse() * A * _welp.TransformationEulerAngles_zyz().TransformationForStrain();
+						_A_average = _A_average + histogram.y[i] * _angles.TransformationEulerAngles_zyz().TransformationForStrainInverse() * A * _angles.TransformationEulerAngles_zyz().TransformationForStrain();
 						break;
 					default :
 						throw new System.Exception("Elasticity: Dilute: OrientationAverage: Unsupported case!!!");

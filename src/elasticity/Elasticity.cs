@@ -6,7 +6,6 @@ using System.Xml;
 using NORRONEX.Solvitra;
 using NORRONEX.Solvitra.elasticity;
 using NORRONEX.Solvitra.elasticity.controls;
-using filemy = System.IO;
 
 namespace NORRONEX.Solvitra.elasticity
 {
@@ -117,20 +116,20 @@ namespace NORRONEX.Solvitra.elasticity
             public XmlElement ToXmlh(XmlDocument xmldoc)
             {
                 XmlElement tow = xmldoc.CreateElement("tow");
-                XmlElement uo = xmldoc.CreateElement("unit_cell");
+                XmlElement unitCell = xmldoc.CreateElement("unit_cell");
                 XmlElement tens = xmldoc.CreateElement("a");
                 tens.InnerText =  Convert.ToString(a, Constants.Separators.FormatProvider);
-                uo.AppendChild(tens);
+                unitCell.AppendChild(tens);
                 tens = xmldoc.CreateElement("b");
                 tens.InnerText =  Convert.ToString(b, Constants.Separators.FormatProvider);
-                uo.AppendChild(tens);
+                unitCell.AppendChild(tens);
                 tens = xmldoc.CreateElement("g");
                 tens.InnerText =  Convert.ToString(g, Constants.Separators.FormatProvider);
-                uo.AppendChild(tens);
+                unitCell.AppendChild(tens);
                 tens = xmldoc.CreateElement("h");
                 tens.InnerText =  Convert.ToString(h, Constants.Separators.FormatProvider);
-                uo.AppendChild(tens);
-                tow.AppendChild(uo);
+                unitCell.AppendChild(tens);
+                tow.AppendChild(unitCell);
                 tens = xmldoc.CreateElement("vol_frac");
                 tens.InnerText =  Convert.ToString(VolFrac, Constants.Separators.FormatProvider);
                 tow.AppendChild(tens);
@@ -477,9 +476,7 @@ namespace controls
             }
             try
             {
-                int tempInt;
-                tempInt = cbAnalysis.SelectedIndex;
-                switch(tempInt)
+                switch(cbAnalysis.SelectedIndex)
                 {
                     case 0:
                         _result = Dilute.Dilute_routine(_matrix, _inclusions, 1);
@@ -532,7 +529,7 @@ namespace controls
         {
             if(saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                using(filemy.StreamWriter SaveFile = filemy.File.CreateText(saveFileDialog1.FileName))
+                using(System.IO.StreamWriter SaveFile = System.IO.File.CreateText(saveFileDialog1.FileName))
                 {
                     SaveFile.Write(logLabel.Text);
                 }
@@ -541,8 +538,8 @@ namespace controls
 
         public void btnPrint_Click(object sender, EventArgs e)
         {
-            PrintText Print_Class = new PrintText(logLabel.Text, printDialog1, _projectName);
-            Print_Class.Print(sender, e);
+            PrintText page = new PrintText(logLabel.Text, printDialog1, _projectName);
+            page.Print(sender, e);
         }
 
         private void btnClear_Click(object sender, EventArgs e)

@@ -319,21 +319,22 @@ namespace NORRONEX.Solvitra.elasticity
 
       Tensor TensorAverage = new Tensor(Constants.DEFAULT_STIFFNESS_MATRIX_ORDER, Constants.DEFAULT_STIFFNESS_MATRIX_ORDER);
       //
-      double f000 = 0;
-      double f11 = 2 * Theta;
-      double f1212 = Theta - 0.5 * System.Math.Sin(2.0 * Theta);
-      double f1122 = 0;
-      double f1111 = 0.75 * Theta - 0.5 * System.Math.Sin(2.0 * Theta) + (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
-      double f11331313 = 2.0 * System.Math.Sin(Theta);
-      double f1313 = Theta + 0.5 * System.Math.Sin(2.0 * Theta);
-      double f1133 = 2.0 * System.Math.Sin(Theta) - 2.0 * System.Math.Pow(System.Math.Sin(Theta), 3.0) / 3.0;
-      double f1313x1111x = 0.75 * Theta + 0.5 * System.Math.Sin(2.0 * Theta) + (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
-      double f11332222x3333x = 0;
-      double f33333333x = 0;
-      double f3312332x2x = 0;
-      double f1133x = 2.0 * System.Math.Pow(System.Math.Sin(Theta), 3.0) / 3.0;
-      double f12121111x = 0.25 * Theta - (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
-      double f22222222x = 0;
+      // fN: the integral over the polar angle for the product N of the codes in CT and B
+      double f2 = 0;
+      double f1 = 2 * Theta;
+      double f4 = Theta - 0.5 * System.Math.Sin(2.0 * Theta);
+      double f8 = 0;
+      double f16 = 0.75 * Theta - 0.5 * System.Math.Sin(2.0 * Theta) + (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
+      double f3 = 2.0 * System.Math.Sin(Theta);
+      double f9 = Theta + 0.5 * System.Math.Sin(2.0 * Theta);
+      double f27 = 2.0 * System.Math.Sin(Theta) - 2.0 * System.Math.Pow(System.Math.Sin(Theta), 3.0) / 3.0;
+      double f81 = 0.75 * Theta + 0.5 * System.Math.Sin(2.0 * Theta) + (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
+      double f6 = 0;
+      double f18 = 0;
+      double f54 = 0;
+      double f12 = 2.0 * System.Math.Pow(System.Math.Sin(Theta), 3.0) / 3.0;
+      double f36 = 0.25 * Theta - (1.0 / 16.0) * System.Math.Sin(4.0 * Theta);
+      double f24 = 0;
       //
       int[,] B = new int[6, 6];
       int[,] CT = new int[6, 6];
@@ -428,133 +429,133 @@ namespace NORRONEX.Solvitra.elasticity
                   coef = 0.0;
                   break;
                 case 1:
-                  coef = f11;
+                  coef = f1;
                   break;
                 case 2:
-                  coef = f000;
+                  coef = f2;
                   break;
                 case 3:
-                  coef = f11331313;
+                  coef = f3;
                   break;
                 case 4:
-                  coef = f1212;
+                  coef = f4;
                   break;
                 case 5:
-                  coef = f1313 - f1212;
+                  coef = f9 - f4;
                   break;
                 case 6:
-                  coef = f11332222x3333x;
+                  coef = f6;
                   break;
                 case 8:
-                  coef = f1122;
+                  coef = f8;
                   break;
                 case 9:
-                  coef = f1313;
+                  coef = f9;
                   break;
                 case 10:
-                  coef = f33333333x - f1122;
+                  coef = f18 - f8;
                   break;
                 case 12:
-                  coef = f1133x;
+                  coef = f12;
                   break;
                 case 15:
-                  coef = f1133 - f1133x;
+                  coef = f27 - f12;
                   break;
                 case 16:
-                  coef = f1111;
+                  coef = f16;
                   break;
                 case 18:
-                  coef = f33333333x;
+                  coef = f18;
                   break;
                 case 20:
-                  coef = f12121111x - f1111;
+                  coef = f36 - f16;
                   break;
                 case 24:
-                  coef = f22222222x;
+                  coef = f24;
                   break;
                 case 25:
-                  coef = f1313x1111x - 2 * f12121111x + f1111;
+                  coef = f81 - 2 * f36 + f16;
                   break;
                 case 27:
-                  coef = f1133;
+                  coef = f27;
                   break;
                 case 30:
-                  coef = f3312332x2x - f22222222x;
+                  coef = f54 - f24;
                   break;
                 case 36:
-                  coef = f12121111x;
+                  coef = f36;
                   break;
                 case 45:
-                  coef = f1313x1111x - f12121111x;
+                  coef = f81 - f36;
                   break;
                 case 54:
-                  coef = f3312332x2x;
+                  coef = f54;
                   break;
                 case 81:
-                  coef = f1313x1111x;
+                  coef = f81;
                   break;
                 case -1:
-                  coef = -f11;
+                  coef = -f1;
                   break;
                 case -2:
-                  coef = -f000;
+                  coef = -f2;
                   break;
                 case -3:
-                  coef = -f11331313;
+                  coef = -f3;
                   break;
                 case -4:
-                  coef = -f1212;
+                  coef = -f4;
                   break;
                 case -5:
-                  coef = -f1313 + f1212;
+                  coef = -f9 + f4;
                   break;
                 case -6:
-                  coef = -f11332222x3333x;
+                  coef = -f6;
                   break;
                 case -8:
-                  coef = -f1122;
+                  coef = -f8;
                   break;
                 case -9:
-                  coef = -f1313;
+                  coef = -f9;
                   break;
                 case -10:
-                  coef = -f33333333x + f1122;
+                  coef = -f18 + f8;
                   break;
                 case -12:
-                  coef = -f1133x;
+                  coef = -f12;
                   break;
                 case -15:
-                  coef = -f1133 + f1133x;
+                  coef = -f27 + f12;
                   break;
                 case -16:
-                  coef = -f1111;
+                  coef = -f16;
                   break;
                 case -18:
-                  coef = -f33333333x;
+                  coef = -f18;
                   break;
                 case -20:
-                  coef = -f12121111x + f1111;
+                  coef = -f36 + f16;
                   break;
                 case -24:
-                  coef = -f22222222x;
+                  coef = -f24;
                   break;
                 case -27:
-                  coef = -f1133;
+                  coef = -f27;
                   break;
                 case -30:
-                  coef = -f3312332x2x + f22222222x;
+                  coef = -f54 + f24;
                   break;
                 case -36:
-                  coef = -f12121111x;
+                  coef = -f36;
                   break;
                 case -45:
-                  coef = -f1313x1111x + f12121111x;
+                  coef = -f81 + f36;
                   break;
                 case -54:
-                  coef = -f3312332x2x;
+                  coef = -f54;
                   break;
                 case -81:
-                  coef = -f1313x1111x;
+                  coef = -f81;
                   break;
                 default:
                 {

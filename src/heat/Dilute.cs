@@ -210,25 +210,25 @@ namespace NORRONEX.Solvitra.heat
 			int k, l, u, v;
 			double integr;
 
-			double I_thetha = Theta - .5 * Math.Sin( 2 * Theta ), I_28_thetha = Theta + .5 * Math.Sin( 2 * Theta );
+			double I_sin2 = Theta - .5 * Math.Sin( 2 * Theta ), I_cos2 = Theta + .5 * Math.Sin( 2 * Theta );
 
-			double polynom_509 = 0, polynom_255 = 0;
-			double I1 = 2.0 * Math.Sin( Theta );
+			double I_sincos = 0, I_sin = 0;
+			double I_cos = 2.0 * Math.Sin( Theta );
 
 			#endregion
 
 			#region code
 
-			int[ , ] efek = new int[ 3, 3 ];
-			efek[ 0, 0 ] = 3; efek[ 0, 1 ] = 0; efek[ 0, 2 ] = -2;
-			efek[ 1, 0 ] = 0; efek[ 1, 1 ] = 1; efek[ 1, 2 ] = 0;
-			efek[ 2, 0 ] = 2; efek[ 2, 1 ] = 0; efek[ 2, 2 ] = 3;
+			int[ , ] table = new int[ 3, 3 ];
+			table[ 0, 0 ] = 3; table[ 0, 1 ] = 0; table[ 0, 2 ] = -2;
+			table[ 1, 0 ] = 0; table[ 1, 1 ] = 1; table[ 1, 2 ] = 0;
+			table[ 2, 0 ] = 2; table[ 2, 1 ] = 0; table[ 2, 2 ] = 3;
 			for( k = 0; k < 3; k++ )
 				for( l = 0; l < 3; l++ )
 					for( u = 0; u < 3; u++ )
 						for( v = 0; v < 3; v++ )
 							{
-							switch( efek[ u, k ] * efek[ v, l ] )
+							switch( table[ u, k ] * table[ v, l ] )
 								{
 								case 0:
 									integr = 0;
@@ -237,37 +237,37 @@ namespace NORRONEX.Solvitra.heat
 									integr = -2.0 * Theta;
 									break;
 								case -2:
-									integr = -polynom_255;
+									integr = -I_sin;
 									break;
 								case -3:
-									integr = -I1;
+									integr = -I_cos;
 									break;
 								case -4:
-									integr = -I_thetha;
+									integr = -I_sin2;
 									break;
 								case -6:
-									integr = -polynom_509;
+									integr = -I_sincos;
 									break;
 								case -9:
-									integr = -I_28_thetha;
+									integr = -I_cos2;
 									break;
 								case 1:
 									integr = 2.0 * Theta;
 									break;
 								case 2:
-									integr = polynom_255;
+									integr = I_sin;
 									break;
 								case 3:
-									integr = I1;
+									integr = I_cos;
 									break;
 								case 4:
-									integr = I_thetha;
+									integr = I_sin2;
 									break;
 								case 6:
-									integr = polynom_509;
+									integr = I_sincos;
 									break;
 								case 9:
-									integr = I_28_thetha;
+									integr = I_cos2;
 									break;
 
 								default:
