@@ -8,8 +8,7 @@ namespace NORRONEX.Solvitra
 
         private static int ifloor(double x)
         {
-            double floor=Math.Floor(x);
-            return (int)floor;
+            return (int)Math.Floor(x);
         }
 
         public static double ellipticintegralk(double m)
@@ -22,7 +21,7 @@ namespace NORRONEX.Solvitra
             double result;
             if (m1 <= machineepsilon)
             {
-                result = 1.3862943611198906 - 0.5 * Math.Log(m1); ;
+                result = 1.3862943611198906 - 0.5 * Math.Log(m1);
             }
             else
             {

@@ -31,12 +31,12 @@ namespace NORRONEX.Solvitra
             t1 = 0.5 * (b + a); t = 0.5 * (b - a);
             for (i = 0; i < m; i++)
             {
-                z = Math.Cos(Math.PI * (Convert.ToDouble(i) + 0.75) / (Convert.ToDouble(n) + 0.5));
+                z = Math.Cos(Math.PI * (i + 0.75) / (n + 0.5));
                 do
                 {
                     p1 = 1.0; p2 = 0.0;
-                    for (j = 0; j < n; j++) { p3 = p2; p2 = p1; p1 = ((2.0 * Convert.ToDouble(j) + 1.0) * z * p2 - Convert.ToDouble(j) * p3) / Convert.ToDouble(j + 1); }
-                    pp = Convert.ToDouble(n) * (z * p1 - p2) / (z * z - 1.0);
+                    for (j = 0; j < n; j++) { p3 = p2; p2 = p1; p1 = ((2.0 * j + 1.0) * z * p2 - j * p3) / (j + 1); }
+                    pp = n * (z * p1 - p2) / (z * z - 1.0);
                     z1 = z; z = z1 - p1 / pp;
                 } while (Math.Abs(z - z1) >= 1e-10);
                 x[i] = t1 - t * z; x[n - 1 - i] = t1 + t * z;
@@ -62,8 +62,8 @@ namespace NORRONEX.Solvitra
 
             for (m = (n + 1) / 2, i = 1; i <= m; i++)
             {
-                if (i == 1) { z = Math.Sqrt(Convert.ToDouble(2 * n + 1)) - 1.85575 * Math.Pow(Convert.ToDouble(2 * n + 1), -0.16667); }
-                else if (i == 2) { z -= 1.14 * Math.Pow(Convert.ToDouble(n), 0.426) / z; }
+                if (i == 1) { z = Math.Sqrt(2 * n + 1) - 1.85575 * Math.Pow(2 * n + 1, -0.16667); }
+                else if (i == 2) { z -= 1.14 * Math.Pow(n, 0.426) / z; }
                 else if (i == 3) { z = 1.86 * z - 0.86 * x[1]; }
                 else if (i == 4) { z = 1.91 * z - 0.91 * x[2]; }
                 else { z = 2.0 * z - x[i - 2]; }
@@ -71,8 +71,8 @@ namespace NORRONEX.Solvitra
                 do
                 {
                     p1 = pim4; p2 = 0.0;
-                    for (j = 1; j <= n; j++) { p3 = p2; p2 = p1; p1 = z * Math.Sqrt(2.0 / Convert.ToDouble(j)) * p2 - Math.Sqrt(Convert.ToDouble(j - 1) / j) * p3; }
-                    pp = Math.Sqrt(Convert.ToDouble(2 * n)) * p2;
+                    for (j = 1; j <= n; j++) { p3 = p2; p2 = p1; p1 = z * Math.Sqrt(2.0 / j) * p2 - Math.Sqrt(Convert.ToDouble(j - 1) / j) * p3; }
+                    pp = Math.Sqrt(2 * n) * p2;
                     z1 = z; z = z1 - p1 / pp;
                 } while (Math.Abs(z - z1) >= 1e-10);
                 x[i - 1] = z; x[n - i] = -z;

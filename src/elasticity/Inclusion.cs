@@ -99,13 +99,7 @@ namespace NORRONEX.Solvitra.elasticity
 		}}
 
 		public Constants.EInclusionKind InclusionKind // take this as readonly
-		{ get
-		{
-			Constants.EInclusionKind inclusionKind;
-			inclusionKind = GetShapeKind();
-			return inclusionKind;
-		}
-		}
+		{ get { return GetShapeKind(); } }
 
 		private Constants.EInclusionKind GetShapeKind()
 		{

@@ -160,7 +160,7 @@ namespace NORRONEX.Solvitra.heat
         }
 
         public Inclusion(Inclusion oa)
-            : base((Constituent)oa)
+            : base(oa)
         {
             _a = new Tensor(oa._a);
             _EulerAngles = new Tensor(oa._EulerAngles);
@@ -510,7 +510,7 @@ namespace NORRONEX.Solvitra.heat
 
 
         public Matrix(Matrix oa)
-            : base((Constituent)oa)
+            : base(oa)
         {
         }
         //clear of heat conduction tensor

@@ -40,7 +40,7 @@ namespace NORRONEX.Solvitra.heat
 			identity_tensor.Identity();
 
 			long iter_n;
-			A_matrix.HeatConducTensor.Jacobi( ref eigenvectors, ref eigenvalues, (long)1e+4, out iter_n, 1e-20, false );
+			A_matrix.HeatConducTensor.Jacobi( ref eigenvectors, ref eigenvalues, 10000, out iter_n, 1e-20, false );
 			eigenvectors_transposed = eigenvectors.Transposition();
 			euler_tensor = A_inclusion.EulerAngles.TransformationEulerAngles_zyz();
 			euler_tensor_transposed = euler_tensor.Transposition();
@@ -98,7 +98,7 @@ namespace NORRONEX.Solvitra.heat
 			identity_tensor.Identity();
 
 			long iter_n;
-			A_matrix.HeatConducTensor.Jacobi(ref eigenvectors, ref eigenvalues, (long)1e+4, out iter_n, 1e-20, false);
+			A_matrix.HeatConducTensor.Jacobi(ref eigenvectors, ref eigenvalues, 10000, out iter_n, 1e-20, false);
 			eigenvectors_transposed = eigenvectors.Transposition();
 
 			for (int i = 0; i < A_list.Count; i++)
@@ -165,7 +165,7 @@ namespace NORRONEX.Solvitra.heat
 
 			long iter_n;
 
-			L_inclusion.Jacobi(ref E_eshelby, ref axes, (long)1e+4, out iter_n, 1e-20, /*resort eigenvalues*/false);
+			L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, 1e-20, /*resort eigenvalues*/false);
 			E_eshelby_trans = E_eshelby.Transposition();
 
 			const double eps = 1e-20;

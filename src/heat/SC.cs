@@ -175,7 +175,7 @@ namespace NORRONEX.Solvitra.heat
             Tensor axes = new Tensor(3);
 
             long iter_n;
-            L_inclusion.Jacobi(ref E_eshelby, ref axes, (long)1e+4, out iter_n, 1e-20, /*resort eigenvalues*/false);
+            L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, 1e-20, /*resort eigenvalues*/false);
             E_eshelby_trans = E_eshelby.Transposition();
 
             const double eps = 1e-20;

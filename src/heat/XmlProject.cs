@@ -56,8 +56,7 @@ namespace NORRONEX.Solvitra.heat
 		/// <param name="_tensor">Tensor</param>
 		public XmlTensor( Tensor _tensor )
 		{
-			int _which_order = _tensor.which_order;
-			switch ( _which_order )
+			switch ( _tensor.which_order )
 			{
 				case 1:
 					_component = new String[ _tensor.how_many_lines ];
