@@ -38,7 +38,7 @@ namespace NORRONEX.Solvitra
                     for (j = 0; j < n; j++) { p3 = p2; p2 = p1; p1 = ((2.0 * j + 1.0) * z * p2 - j * p3) / (j + 1); }
                     pp = n * (z * p1 - p2) / (z * z - 1.0);
                     z1 = z; z = z1 - p1 / pp;
-                } while (Math.Abs(z - z1) >= 1e-10);
+                } while (Math.Abs(z - z1) >= Constants.ZEROITER);
                 x[i] = t1 - t * z; x[n - 1 - i] = t1 + t * z;
                 w[i] = 2.0 * t / ((1.0 - z * z) * pp * pp); w[n - 1 - i] = w[i];
             }
@@ -74,7 +74,7 @@ namespace NORRONEX.Solvitra
                     for (j = 1; j <= n; j++) { p3 = p2; p2 = p1; p1 = z * Math.Sqrt(2.0 / j) * p2 - Math.Sqrt(Convert.ToDouble(j - 1) / j) * p3; }
                     pp = Math.Sqrt(2 * n) * p2;
                     z1 = z; z = z1 - p1 / pp;
-                } while (Math.Abs(z - z1) >= 1e-10);
+                } while (Math.Abs(z - z1) >= Constants.ZEROITER);
                 x[i - 1] = z; x[n - i] = -z;
                 w[i - 1] = 2.0 / (pp * pp); w[n - i] = w[i - 1];
             }

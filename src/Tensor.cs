@@ -617,7 +617,7 @@ namespace NORRONEX.Solvitra {
                     vv[imax] = vv[j];
                 }
                 indx[j] = imax;
-                if (a[j][j] == 0.0) a[j][j] = 1e-20;
+                if (a[j][j] == 0.0) a[j][j] = Constants.ZERO;
                 if (j != (n - 1)) {
                     dum = 1.0 / a[j][j];
                     for (i = j + 1; i < n; i++) a[i][j] *= dum;
@@ -1350,7 +1350,7 @@ namespace NORRONEX.Solvitra {
                     eigval[2] = p + D * (cosinus - Math.Sqrt(3) * sinus);
                 }
             } else if (precision < 0) {
-                if (precision < -1e-20) { throw new Exception("EigenValues: invalid solution (D<0)-high relative error!"); }
+                if (precision < -Constants.ZERO) { throw new Exception("EigenValues: invalid solution (D<0)-high relative error!"); }
                 D = Math.Sqrt(D);
                 if (q >= 0) {
                     eigval[0] = p + 2 * D;
@@ -1699,7 +1699,7 @@ namespace NORRONEX.Solvitra {
         public Tensor Conversion2ndTo4thOrderStiffness() { // válido pouze pro symetrické tensory
             if (order != 2 || n_lines != 6 || n_columns != 6) { throw new Exception("Tensor: Conversion2thTo4ndOrderStiffness(): invalid tensor size!!!"); }
 
-            double ztol = 1e-10 * MinAbsNonZeroElement(this);
+            double ztol = Constants.SMALL * MinAbsNonZeroElement(this);
             if (Math.Abs(this[0, 1] - this[1, 0]) > ztol || Math.Abs(this[0, 2] - this[2, 0]) > ztol || Math.Abs(this[0, 3] - this[3, 0]) >
                 ztol ||
                 Math.Abs(this[0, 4] - this[4, 0]) > ztol || Math.Abs(this[0, 5] - this[5, 0]) > ztol || Math.Abs(this[1, 2] - this[2, 1]) > ztol ||
@@ -1943,22 +1943,22 @@ namespace NORRONEX.Solvitra {
             switch (otensor.which_order) {
                 case 1:
                     for (i = 0; i < oright.how_many_lines; i++) {
-                        if ((oalpha < 1e-20) && oright[i] == double.PositiveInfinity) { continue; }
-                        if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i]) < 1e-20)) { continue; }
+                        if ((oalpha < Constants.ZERO) && oright[i] == double.PositiveInfinity) { continue; }
+                        if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i]) < Constants.ZERO)) { continue; }
                         otensor[i] = oalpha * oright[i];
                     } break;
                 case 2: for (i = 0; i < oright.how_many_lines; i++) {
                         for (j = 0; j < oright.how_many_columns; j++) {
-                            if ((oalpha < 1e-20) && oright[i, j] == double.PositiveInfinity) { continue; }
-                            if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j]) < 1e-20)) { continue; }
+                            if ((oalpha < Constants.ZERO) && oright[i, j] == double.PositiveInfinity) { continue; }
+                            if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j]) < Constants.ZERO)) { continue; }
                             otensor[i, j] = oalpha * oright[i, j];
                         }
                     } break;
                 case 3: for (i = 0; i < oright.how_many_lines; i++) {
                         for (j = 0; j < oright.how_many_columns; j++) {
                             for (k = 0; k < oright.how_many_lines2; k++) {
-                                if ((oalpha < 1e-20) && oright[i, j, k] == double.PositiveInfinity) { continue; }
-                                if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k]) < 1e-20)) { continue; }
+                                if ((oalpha < Constants.ZERO) && oright[i, j, k] == double.PositiveInfinity) { continue; }
+                                if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k]) < Constants.ZERO)) { continue; }
                                 otensor[i, j, k] = oalpha * oright[i, j, k];
                             }
                         }
@@ -1967,8 +1967,8 @@ namespace NORRONEX.Solvitra {
                         for (j = 0; j < oright.how_many_columns; j++) {
                             for (k = 0; k < oright.how_many_lines2; k++) {
                                 for (l = 0; l < oright.how_many_columns2; l++) {
-                                    if ((oalpha < 1e-20) && oright[i, j, k, l] == double.PositiveInfinity) { continue; }
-                                    if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k, l]) < 1e-20)) { continue; }
+                                    if ((oalpha < Constants.ZERO) && oright[i, j, k, l] == double.PositiveInfinity) { continue; }
+                                    if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k, l]) < Constants.ZERO)) { continue; }
                                     otensor[i, j, k, l] = oalpha * oright[i, j, k, l];
                                 }
                             }
@@ -1989,16 +1989,16 @@ namespace NORRONEX.Solvitra {
                 case 1:
                     for (i = 0; i < oleft.how_many_lines; i++) {
                         for (k = 0; k < oleft.how_many_columns; k++) {
-                            if (Math.Abs(oleft[i, k]) < 1e-20 && oright[k] == double.PositiveInfinity) { continue; }
-                            if (oleft[i, k] == double.PositiveInfinity && Math.Abs(oright[k]) < 1e-20) { continue; }
+                            if (Math.Abs(oleft[i, k]) < Constants.ZERO && oright[k] == double.PositiveInfinity) { continue; }
+                            if (oleft[i, k] == double.PositiveInfinity && Math.Abs(oright[k]) < Constants.ZERO) { continue; }
                             otensor[i] = otensor[i] + oleft[i, k] * oright[k];
                         }
                     } break;
                 case 2: for (i = 0; i < oleft.how_many_lines; i++) {
                         for (j = 0; j < oright.how_many_columns; j++) {
                             for (k = 0; k < oleft.how_many_columns; k++) {
-                                if (Math.Abs(oleft[i, k]) < 1e-20 && oright[k, j] == double.PositiveInfinity) { continue; }
-                                if (oleft[i, k] == double.PositiveInfinity && Math.Abs(oright[k, j]) < 1e-20) { continue; }
+                                if (Math.Abs(oleft[i, k]) < Constants.ZERO && oright[k, j] == double.PositiveInfinity) { continue; }
+                                if (oleft[i, k] == double.PositiveInfinity && Math.Abs(oright[k, j]) < Constants.ZERO) { continue; }
                                 otensor[i, j] = otensor[i, j] + oleft[i, k] * oright[k, j];
                             }
                         }

@@ -83,7 +83,7 @@ namespace NORRONEX.Solvitra.elasticity
             get
             {
                 // restriction
-                double restriction = 1E-10 * Tensor.MinAbsNonZeroElement(_StiffnessMatrix);
+                double restriction = Constants.SMALL * Tensor.MinAbsNonZeroElement(_StiffnessMatrix);
 
                 //detects whether the matrix is full anisotropic
                 if (Math.Abs(_StiffnessMatrix[0, 1] - _StiffnessMatrix[1, 0]) > restriction ||

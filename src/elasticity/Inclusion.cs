@@ -107,17 +107,17 @@ namespace NORRONEX.Solvitra.elasticity
 			Tensor goodA = new Tensor(_a);
 			int permut;
 			goodA = goodA.Sort(out permut);
-			if ((Math.Abs(goodA[0]-goodA[1])<1E-20)&&(Math.Abs(goodA[0]-goodA[2]) < 1E-20))
+			if ((Math.Abs(goodA[0]-goodA[1])<Constants.ZERO)&&(Math.Abs(goodA[0]-goodA[2]) < Constants.ZERO))
 				shapeKind = Constants.EInclusionKind.Sphere;
 			
 			else if (goodA[0] == double.PositiveInfinity)
 			{
-				if (Math.Abs(goodA[1] - goodA[2]) < 1E-20)
+				if (Math.Abs(goodA[1] - goodA[2]) < Constants.ZERO)
 					shapeKind = Constants.EInclusionKind.Cylinder;
 				else
 					shapeKind = Constants.EInclusionKind.EllipticCylinder;
 			}
-			else if ((Math.Abs(goodA[0] - goodA[1])< 1E-20)&&(Functions.IsMuchMore(goodA[0],goodA[2])))
+			else if ((Math.Abs(goodA[0] - goodA[1])< Constants.ZERO)&&(Functions.IsMuchMore(goodA[0],goodA[2])))
 				shapeKind = Constants.EInclusionKind.PennyShape;
 			else
 				shapeKind = Constants.EInclusionKind.Ellipsoid;

@@ -40,7 +40,7 @@ namespace NORRONEX.Solvitra.heat
 			identity_tensor.Identity();
 
 			long iter_n;
-			A_matrix.HeatConducTensor.Jacobi( ref eigenvectors, ref eigenvalues, 10000, out iter_n, 1e-20, false );
+			A_matrix.HeatConducTensor.Jacobi( ref eigenvectors, ref eigenvalues, 10000, out iter_n, Constants.ZERO, false );
 			eigenvectors_transposed = eigenvectors.Transposition();
 			euler_tensor = A_inclusion.EulerAngles.TransformationEulerAngles_zyz();
 			euler_tensor_transposed = euler_tensor.Transposition();
@@ -98,7 +98,7 @@ namespace NORRONEX.Solvitra.heat
 			identity_tensor.Identity();
 
 			long iter_n;
-			A_matrix.HeatConducTensor.Jacobi(ref eigenvectors, ref eigenvalues, 10000, out iter_n, 1e-20, false);
+			A_matrix.HeatConducTensor.Jacobi(ref eigenvectors, ref eigenvalues, 10000, out iter_n, Constants.ZERO, false);
 			eigenvectors_transposed = eigenvectors.Transposition();
 
 			for (int i = 0; i < A_list.Count; i++)
@@ -118,7 +118,7 @@ namespace NORRONEX.Solvitra.heat
 					for (int k = 0; k < 3; k++)
 					{
 						shapes[j, k] = shapes[j, k] * Math.Sqrt(eigenvalues[j] * eigenvalues[k]);
-						if (Math.Abs(stiff_incl[j, k]) < 1e-20) continue;
+						if (Math.Abs(stiff_incl[j, k]) < Constants.ZERO) continue;
 						stiff_incl[j, k] = stiff_incl[j, k] / Math.Sqrt(eigenvalues[j] * eigenvalues[k]);
 					}
 
@@ -134,12 +134,12 @@ namespace NORRONEX.Solvitra.heat
 			for (int j = 0; j < 3; j++)
 				for (int k = 0; k < 3; k++)
 				{
-					if (Q_avg_tensor[j, k] == double.PositiveInfinity && Math.Abs(eigenvalues[j] * eigenvalues[k]) < 1e-20) 
+					if (Q_avg_tensor[j, k] == double.PositiveInfinity && Math.Abs(eigenvalues[j] * eigenvalues[k]) < Constants.ZERO) 
 					{
 						Q_avg_tensor[j, k] = 0;
 						continue;
 					}
-					if (Math.Abs(Q_avg_tensor[j, k]) < 1e-20 && eigenvalues[j] * eigenvalues[k] == double.PositiveInfinity) 
+					if (Math.Abs(Q_avg_tensor[j, k]) < Constants.ZERO && eigenvalues[j] * eigenvalues[k] == double.PositiveInfinity) 
 					{
 						Q_avg_tensor[j, k] = 0;
 						continue;
@@ -165,10 +165,10 @@ namespace NORRONEX.Solvitra.heat
 
 			long iter_n;
 
-			L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, 1e-20, /*resort eigenvalues*/false);
+			L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, Constants.ZERO, /*resort eigenvalues*/false);
 			E_eshelby_trans = E_eshelby.Transposition();
 
-			const double eps = 1e-20;
+			const double eps = Constants.ZERO;
 			for ( int i = 0; i < 3; i++ )
 			{
 				if ( Math.Abs( axes[ i ] ) < eps )

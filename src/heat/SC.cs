@@ -45,7 +45,7 @@ namespace NORRONEX.Solvitra.heat
 			double eps_n;
 			int eigenvalues_max_it = 10000;
 			int iters = 0;
-			const double eps = 1e-20;
+			const double eps = Constants.ZERO;
 
 			identity_tensor.Identity();
 
@@ -175,10 +175,10 @@ namespace NORRONEX.Solvitra.heat
             Tensor axes = new Tensor(3);
 
             long iter_n;
-            L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, 1e-20, /*resort eigenvalues*/false);
+            L_inclusion.Jacobi(ref E_eshelby, ref axes, 10000, out iter_n, Constants.ZERO, /*resort eigenvalues*/false);
             E_eshelby_trans = E_eshelby.Transposition();
 
-            const double eps = 1e-20;
+            const double eps = Constants.ZERO;
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(axes[i]) < eps)
