@@ -958,8 +958,7 @@ namespace NORRONEX.Solvitra {
                 for (int j = 0; j < 3; j++) {
                     for (int k = 0; k < 3; k++) {
                         for (int l = 0; l < 3; l++) {
-                            ocomp[i, j, k, l] = (1.0 + nu) / (elastic_modulus) * (0.5 * (delta(i, k) * delta(j, l) + delta(i, l) * delta(j, k)) - nu / (1.0
-                                + nu) *
+                            ocomp[i, j, k, l] = (1.0 + nu) / (elastic_modulus) * (0.5 * (delta(i, k) * delta(j, l) + delta(i, l) * delta(j, k)) - nu / (1.0 + nu) *
                                 delta(i, j) * delta(k, l));
                         }
                     }
@@ -1037,8 +1036,7 @@ namespace NORRONEX.Solvitra {
             switch (order) {
                 case 1:
                     if (print_tensor_size) {
-                        log.WriteLine("order " + order.ToString() + ", lines" + n_lines
-                            .ToString());
+                        log.WriteLine("order " + order.ToString() + ", lines" + n_lines.ToString());
                     }
                     for (i = 0; i < n_lines; i++) {
                         log.Write(value(i).ToString("E03") + "\t");
@@ -1047,8 +1045,7 @@ namespace NORRONEX.Solvitra {
                     break;
                 case 2:
                     if (print_tensor_size) {
-                        log.WriteLine("order " + order.ToString() + ", lines" + n_lines.ToString() + ", columns" + n_columns
-                            .ToString());
+                        log.WriteLine("order " + order.ToString() + ", lines" + n_lines.ToString() + ", columns" + n_columns.ToString());
                     }
                     for (i = 0; i < n_lines; i++) {
                         for (j = 0; j < n_columns; j++) {
@@ -1061,8 +1058,7 @@ namespace NORRONEX.Solvitra {
                 case 3:
                     if (print_tensor_size) {
                         log.WriteLine("order " + order.ToString() + ", lines" + n_lines.ToString() + ", columns" + n_columns.ToString()
-                            + ", lines^2" +
-                        n_lines2.ToString());
+                            + ", lines^2" + n_lines2.ToString());
                     }
                     for (i = 0; i < n_lines; i++) {
                         for (j = 0; j < n_columns; j++) {
@@ -1078,8 +1074,7 @@ namespace NORRONEX.Solvitra {
                 case 4:
                     if (print_tensor_size) {
                         log.WriteLine("order " + order.ToString() + ", lines" + n_lines.ToString() + ", columns" + n_columns.ToString()
-                            + ", lines^2" + n_lines2.ToString() + ", columns^2" +
-                        n_columns2.ToString());
+                            + ", lines^2" + n_lines2.ToString() + ", columns^2" + n_columns2.ToString());
                     }
                     for (i = 0; i < n_lines; i++) {
                         for (j = 0; j < n_columns; j++) {
@@ -1178,8 +1173,7 @@ namespace NORRONEX.Solvitra {
             if (n_lines != n_columns || n_lines != 3) { throw new Exception("Tensor: InvariantJ: invalid Tensor size!"); }
             double pom;
             pom = (x[0] + x[4] + x[8]) / 3;
-            return Math.Sqrt(0.5 * (Math.Pow(x[0] - pom, 2.0) + x[1] * x[1] + x[2] * x[2] + x[3] * x[3] + Math.Pow(x[4] - pom, 2.0) + x[5] * x[5]
-                +
+            return Math.Sqrt(0.5 * (Math.Pow(x[0] - pom, 2.0) + x[1] * x[1] + x[2] * x[2] + x[3] * x[3] + Math.Pow(x[4] - pom, 2.0) + x[5] * x[5] +
                 x[6] * x[6] + x[7] * x[7] + Math.Pow(x[8] - pom, 2.0)));
 
         }
@@ -1188,8 +1182,7 @@ namespace NORRONEX.Solvitra {
             double pom;
             pom = (x[0] + x[4] + x[8]) / 3;
             return 0.5 * (Math.Pow(x[0] - pom, 2.0) + x[1] * x[1] + x[2] * x[2] + x[3] * x[3] + Math.Pow(x[4] - pom, 2.0) + x[5] * x[5] + x[6] * x[6] +
-                x[7] *
-            x[7] + Math.Pow(x[8] - pom, 2.0));
+                x[7] * x[7] + Math.Pow(x[8] - pom, 2.0));
 
         }
         public double InvariantJ3() {
@@ -1218,8 +1211,7 @@ namespace NORRONEX.Solvitra {
         }
 
         public void Jacobi(ref Tensor eigvec, ref Tensor eigval, long n_iter, out long perform_iter, double accuracy, bool sort) {
-            if (n_lines != n_columns || eigvec.how_many_columns != eigvec.how_many_lines || n_lines != eigvec.how_many_lines || order != 2
-                ||
+            if (n_lines != n_columns || eigvec.how_many_columns != eigvec.how_many_lines || n_lines != eigvec.how_many_lines || order != 2 ||
                 eigvec.which_order != 2 || eigval.which_order != 1 || eigval.how_many_lines != n_lines) { throw new Exception("Tensor: Jacobi: invalid enteries!"); }
 
             long i, j, k, m, n, nhorni_trojuhelnik;
@@ -1325,10 +1317,8 @@ namespace NORRONEX.Solvitra {
 
             p = (x[0] + x[4] + x[8]) / 3.0;
             q = 0.5 * ((x[0] - p) * (x[4] - p) * (x[8] - p) + x[3] * x[7] * x[2] + x[6] * x[1] * x[5] - x[2] * (x[4] - p) * x[6] - x[5] * x[7] *
-                (x[0]
-                - p) - (x[8] - p) * x[1] * x[3]);
-            D = ((x[0] - p) * (x[0] - p) + (x[4] - p) * (x[4] - p) + (x[8] - p) * (x[8] - p) + 2 * (x[1] * x[1] + x[2] * x[2] + x[5] * x[5])) /
-                6.0;
+                (x[0] - p) - (x[8] - p) * x[1] * x[3]);
+            D = ((x[0] - p) * (x[0] - p) + (x[4] - p) * (x[4] - p) + (x[8] - p) * (x[8] - p) + 2 * (x[1] * x[1] + x[2] * x[2] + x[5] * x[5])) / 6.0;
 
             double precision = D * D * D - q * q;
 
@@ -1700,8 +1690,7 @@ namespace NORRONEX.Solvitra {
             if (order != 2 || n_lines != 6 || n_columns != 6) { throw new Exception("Tensor: Conversion2thTo4ndOrderStiffness(): invalid tensor size!!!"); }
 
             double ztol = Constants.SMALL * MinAbsNonZeroElement(this);
-            if (Math.Abs(this[0, 1] - this[1, 0]) > ztol || Math.Abs(this[0, 2] - this[2, 0]) > ztol || Math.Abs(this[0, 3] - this[3, 0]) >
-                ztol ||
+            if (Math.Abs(this[0, 1] - this[1, 0]) > ztol || Math.Abs(this[0, 2] - this[2, 0]) > ztol || Math.Abs(this[0, 3] - this[3, 0]) > ztol ||
                 Math.Abs(this[0, 4] - this[4, 0]) > ztol || Math.Abs(this[0, 5] - this[5, 0]) > ztol || Math.Abs(this[1, 2] - this[2, 1]) > ztol ||
                 Math.Abs(this[1, 3] - this[3, 1]) > ztol || Math.Abs(this[1, 4] - this[4, 1]) > ztol || Math.Abs(this[1, 5] - this[5, 1]) > ztol ||
                 Math.Abs(this[2, 3] - this[3, 2]) > ztol || Math.Abs(this[2, 4] - this[4, 2]) > ztol ||
@@ -1766,8 +1755,7 @@ namespace NORRONEX.Solvitra {
                 if (result[0] > result[2]) { sequence = 0; } else { pom = result[0]; result[0] = result[2]; result[2] = pom; sequence = 3; }
             } else if (result[0] == result[2]) {
                 if (result[0] > result[1]) { pom = result[1]; result[1] = result[2]; result[2] = pom; sequence = 1; } else {
-                    pom = result[0]; result
-                    [0] = result[1]; result[1] = pom; sequence = 2;
+                    pom = result[0]; result[0] = result[1]; result[1] = pom; sequence = 2;
                 }
             } else if (result[1] == result[2]) {
                 if (result[1] > result[0]) { pom = result[0]; result[0] = result[2]; result[2] = pom; sequence = 5; } else { sequence = 0; }
@@ -1776,8 +1764,7 @@ namespace NORRONEX.Solvitra {
             } else if (result[1] > result[0] && result[1] > result[2]) {
                 if (result[0] > result[2]) { pom = result[0]; result[0] = result[1]; result[1] = pom; sequence = 2; }
                 else {
-                    pom = result[0]; result[0]
-                        = result[1]; result[1] = result[2]; result[2] = pom; sequence = 4;
+                    pom = result[0]; result[0] = result[1]; result[1] = result[2]; result[2] = pom; sequence = 4;
                 }
             } else if (result[0] > result[1]) { pom = result[0]; result[0] = result[2]; result[2] = result[1]; result[1] = pom; sequence = 3; } else { pom = result[0]; result[0] = result[2]; result[2] = pom; sequence = 5; }
 
@@ -2051,8 +2038,7 @@ namespace NORRONEX.Solvitra {
                     for (int i = 0; i < how_many_lines; i++) {
                         for (int j = 0; j < how_many_columns; j++) {
                             xmlconstant = xmldoc.CreateElement("elem_" + Convert.ToString(i, Constants.Separators.FormatProvider) +
-                            Convert.ToString(j, Constants.Separators.FormatProvider)
-                            );
+                                Convert.ToString(j, Constants.Separators.FormatProvider));
                             xmlconstant.InnerText = Convert.ToString(this[i, j], Constants.Separators.FormatProvider);
                             xmlarray.AppendChild(xmlconstant);
                         }
@@ -2074,9 +2060,8 @@ namespace NORRONEX.Solvitra {
                     for (int i = 0; i < how_many_lines; i++) {
                         for (int j = 0; j < how_many_columns; j++) {
                             for (int k = 0; k < how_many_lines2; k++) {
-                                xmlconstant = xmldoc.CreateElement("elem_" + Convert.ToString(i, Constants.Separators.FormatProvider) + Convert.ToString(j,
-                                Constants.Separators.FormatProvider) + Convert.ToString(k, Constants.Separators.FormatProvider)
-                                );
+                                xmlconstant = xmldoc.CreateElement("elem_" + Convert.ToString(i, Constants.Separators.FormatProvider) +
+                                    Convert.ToString(j, Constants.Separators.FormatProvider) + Convert.ToString(k, Constants.Separators.FormatProvider));
                                 xmlconstant.InnerText = Convert.ToString(this[i, j, k], Constants.Separators.FormatProvider);
                                 xmlarray.AppendChild(xmlconstant);
                             }

@@ -6,11 +6,9 @@ namespace NORRONEX.Solvitra.heat.controls
 {
 	public partial class ucThermo : UserControl
 	{
-		public event EventHandler
-			NameChanged;
+		public event EventHandler NameChanged;
 
-		public event EventHandler
-			CiChanged;
+		public event EventHandler CiChanged;
 
 		public ucThermo()
 		{
@@ -88,8 +86,7 @@ namespace NORRONEX.Solvitra.heat.controls
 			Constants.EInclusionKind kind = Constants.EInclusionKind.Empty;
 			if (rbSphere.Checked) kind = Constants.EInclusionKind.Sphere;
 			else if (rbCylinder.Checked) kind = Constants.EInclusionKind.Cylinder;
-			else if (rbEllipticCylinder.Checked) kind = Constants.EInclusionKind.
-				EllipticCylinder;
+			else if (rbEllipticCylinder.Checked) kind = Constants.EInclusionKind.EllipticCylinder;
 			else if (rbPennyShape.Checked) kind = Constants.EInclusionKind.PennyShape;
 			else if (rbEllipsoid.Checked) kind = Constants.EInclusionKind.Ellipsoid;
 
