@@ -6,7 +6,6 @@ namespace NORRONEX.Solvitra
     {
         public Quadrature()
         {
-            return;
         }
 
         /*<summary>

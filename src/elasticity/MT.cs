@@ -245,9 +245,9 @@ namespace NORRONEX.Solvitra.elasticity
         private static Tensor ConcentrationFactor(Tensor semiAxes, Tensor L_incl, Tensor L_matr)
         {
             //checking of input arguments
-            if (semiAxes.which_order != 1 || semiAxes.how_many_lines != 3) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); };
-            if (L_matr.which_order != 2 || L_matr.how_many_lines != 6 || L_matr.how_many_columns != 6) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); };
-            if (L_incl.which_order != 2 || L_incl.how_many_lines != 6 || L_incl.how_many_columns != 6) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); };
+            if (semiAxes.which_order != 1 || semiAxes.how_many_lines != 3) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); }
+            if (L_matr.which_order != 2 || L_matr.how_many_lines != 6 || L_matr.how_many_columns != 6) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); }
+            if (L_incl.which_order != 2 || L_incl.how_many_lines != 6 || L_incl.how_many_columns != 6) { throw new Exception("Elasticity: MT: ConcentrationFactor: wrong tensor!!!"); }
             //----------------------
 
             Matrix matr = new Matrix(L_matr);
