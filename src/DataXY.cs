@@ -242,26 +242,26 @@ namespace NORRONEX.Solvitra
         private void ReadFromFile(FileInfo fileInfo)
         {
             // read from file
-            FileStream fileStr = new FileStream(fileInfo.FullName, FileMode.Open);
-            StreamReader strReader = new StreamReader(fileStr);
-            string[] numbers = new string[2];
-
-            name = fileInfo.FullName;
-            color = Color.DarkBlue;
-            x.Clear(); y.Clear();
-
-            string line;
-            while ((line = strReader.ReadLine()) != null)
+            using (FileStream fileStr = new FileStream(fileInfo.FullName, FileMode.Open))
+            using (StreamReader strReader = new StreamReader(fileStr))
             {
-                if (line != null)
+                string[] numbers = new string[2];
+
+                name = fileInfo.FullName;
+                color = Color.DarkBlue;
+                x.Clear(); y.Clear();
+
+                string line;
+                while ((line = strReader.ReadLine()) != null)
                 {
-                    numbers = line.Split(',');
-                    x.Add(double.Parse(numbers[0]));
-                    y.Add(double.Parse(numbers[1]));
+                    if (line != null)
+                    {
+                        numbers = line.Split(',');
+                        x.Add(double.Parse(numbers[0]));
+                        y.Add(double.Parse(numbers[1]));
+                    }
                 }
             }
-            fileStr.Close();
-            strReader.Close();
         }
 
         public void ReadFromFile(string fileName)
@@ -292,36 +292,35 @@ namespace NORRONEX.Solvitra
             if (nItems < 1) { throw new Exception("DataXY: ReadFromFile(string fileName, int nItems): nItems<1!!!"); }
             //open,create structures
             string[] numbers = new string[nItems];
-            FileStream fileStr = new FileStream(fileName, FileMode.Open);
-            StreamReader strReader = new StreamReader(fileStr);
             string line;
             List<DataXY> dataList = new List<DataXY>();
             for (int i = 0; i < nItems - 1; i++) { dataList.Add(new DataXY()); }
             //read from file
-            while ((line = strReader.ReadLine()) != null)
+            using (FileStream fileStr = new FileStream(fileName, FileMode.Open))
+            using (StreamReader strReader = new StreamReader(fileStr))
             {
-                if (line != null)
+                while ((line = strReader.ReadLine()) != null)
                 {
-                    numbers = Common.SplittingLine(line, nItems);
-                    double value;
-                    switch (nItems)
+                    if (line != null)
                     {
-                        case 2:
-                            if (double.TryParse(numbers[0].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].x.Add(value); }
-                            if (double.TryParse(numbers[1].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].y.Add(value); }
-                            break;
-                        case 3:
-                            if (double.TryParse(numbers[0].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].x.Add(value); }
-                            if (double.TryParse(numbers[2].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].y.Add(value); }
-                            if (double.TryParse(numbers[1].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[1].x.Add(value); dataList[1].y.Add(dataList[0].y[0]); }
-                            break;
-                        default: throw new Exception("DataXY: ReadFromFile(string fileName, int nItems): wrong case!!!");
+                        numbers = Common.SplittingLine(line, nItems);
+                        double value;
+                        switch (nItems)
+                        {
+                            case 2:
+                                if (double.TryParse(numbers[0].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].x.Add(value); }
+                                if (double.TryParse(numbers[1].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].y.Add(value); }
+                                break;
+                            case 3:
+                                if (double.TryParse(numbers[0].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].x.Add(value); }
+                                if (double.TryParse(numbers[2].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[0].y.Add(value); }
+                                if (double.TryParse(numbers[1].Replace(Constants.Separators.BadDecimalSeparator, Constants.Separators.DecimalSeparator), NumberStyles.Float, Constants.Separators.FormatProvider, out value)) { dataList[1].x.Add(value); dataList[1].y.Add(dataList[0].y[0]); }
+                                break;
+                            default: throw new Exception("DataXY: ReadFromFile(string fileName, int nItems): wrong case!!!");
+                        }
                     }
                 }
             }
-            //close
-            fileStr.Close();
-            strReader.Close();
             if (!ControlListDataXY(dataList)) { throw new Exception("DataXY: ReadFromFile(string fileName, int nItems): wrong data count!!!"); }
             return dataList;
         }

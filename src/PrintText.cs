@@ -149,7 +149,7 @@ namespace NORRONEX.Solvitra
 
             // Check if there is more data to print. If there is more data to print set the HasMorePages
             // property of the PrintPageEventArgs object to true, and the recursion continues.
-            if (line != null)
+            if (_textToPrint.Length > 0)
             {
                 ev.HasMorePages = true;
             }

@@ -63,9 +63,9 @@ namespace NORRONEX.Solvitra
             {
                 if (i == 1) { z = Math.Sqrt(2 * n + 1) - 1.85575 * Math.Pow(2 * n + 1, -0.16667); }
                 else if (i == 2) { z -= 1.14 * Math.Pow(n, 0.426) / z; }
-                else if (i == 3) { z = 1.86 * z - 0.86 * x[1]; }
-                else if (i == 4) { z = 1.91 * z - 0.91 * x[2]; }
-                else { z = 2.0 * z - x[i - 2]; }
+                else if (i == 3) { z = 1.86 * z - 0.86 * x[0]; }
+                else if (i == 4) { z = 1.91 * z - 0.91 * x[1]; }
+                else { z = 2.0 * z - x[i - 3]; }
 
                 do
                 {

@@ -477,7 +477,7 @@ namespace NORRONEX.Solvitra {
                     x1[i] = omultip;
                 }
                 error = Math.Sqrt(error);
-            } while (istep <= maxstep && error > prec);
+            } while (istep < maxstep && error > prec);
 
             return x1;
         }
@@ -1930,13 +1930,13 @@ namespace NORRONEX.Solvitra {
             switch (otensor.which_order) {
                 case 1:
                     for (i = 0; i < oright.how_many_lines; i++) {
-                        if ((oalpha < Constants.ZERO) && oright[i] == double.PositiveInfinity) { continue; }
+                        if ((Math.Abs(oalpha) < Constants.ZERO) && oright[i] == double.PositiveInfinity) { continue; }
                         if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i]) < Constants.ZERO)) { continue; }
                         otensor[i] = oalpha * oright[i];
                     } break;
                 case 2: for (i = 0; i < oright.how_many_lines; i++) {
                         for (j = 0; j < oright.how_many_columns; j++) {
-                            if ((oalpha < Constants.ZERO) && oright[i, j] == double.PositiveInfinity) { continue; }
+                            if ((Math.Abs(oalpha) < Constants.ZERO) && oright[i, j] == double.PositiveInfinity) { continue; }
                             if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j]) < Constants.ZERO)) { continue; }
                             otensor[i, j] = oalpha * oright[i, j];
                         }
@@ -1944,7 +1944,7 @@ namespace NORRONEX.Solvitra {
                 case 3: for (i = 0; i < oright.how_many_lines; i++) {
                         for (j = 0; j < oright.how_many_columns; j++) {
                             for (k = 0; k < oright.how_many_lines2; k++) {
-                                if ((oalpha < Constants.ZERO) && oright[i, j, k] == double.PositiveInfinity) { continue; }
+                                if ((Math.Abs(oalpha) < Constants.ZERO) && oright[i, j, k] == double.PositiveInfinity) { continue; }
                                 if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k]) < Constants.ZERO)) { continue; }
                                 otensor[i, j, k] = oalpha * oright[i, j, k];
                             }
@@ -1954,7 +1954,7 @@ namespace NORRONEX.Solvitra {
                         for (j = 0; j < oright.how_many_columns; j++) {
                             for (k = 0; k < oright.how_many_lines2; k++) {
                                 for (l = 0; l < oright.how_many_columns2; l++) {
-                                    if ((oalpha < Constants.ZERO) && oright[i, j, k, l] == double.PositiveInfinity) { continue; }
+                                    if ((Math.Abs(oalpha) < Constants.ZERO) && oright[i, j, k, l] == double.PositiveInfinity) { continue; }
                                     if ((oalpha == double.PositiveInfinity) && (Math.Abs(oright[i, j, k, l]) < Constants.ZERO)) { continue; }
                                     otensor[i, j, k, l] = oalpha * oright[i, j, k, l];
                                 }
