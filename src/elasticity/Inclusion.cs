@@ -63,6 +63,7 @@ namespace NORRONEX.Solvitra.elasticity
 			_EulerAngles     = new Tensor(oa._EulerAngles);
 			_VolumeFrac			 = oa._VolumeFrac;
 			_RandomOrientation = oa._RandomOrientation;
+			name = oa.name;
 		}
 
 		public Inclusion(Tensor a, Tensor StiffMatrix, double VolumeFr, Tensor EulerAngles) : base(StiffMatrix)

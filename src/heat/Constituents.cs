@@ -166,6 +166,7 @@ namespace NORRONEX.Solvitra.heat
             _EulerAngles = new Tensor(oa._EulerAngles);
             _VolumeFrac = oa._VolumeFrac;
             _RandomOrientation = oa._RandomOrientation;
+            name = oa.name;
         }
 
         public Inclusion(Tensor a, Tensor HeatCoef, double VolumeFr, Tensor EulerAngles)      //fully heat conduction
